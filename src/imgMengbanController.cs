@@ -1,0 +1,31 @@
+using UnityEngine;
+using DG.Tweening;
+public class imgMengbanController : MonoBehaviour
+{
+    // Start is called before the first frame update
+
+  static TweenCallback gl;
+
+
+    void Start()
+    {
+
+
+        // Waits 3 seconds before loading the chosen level; levels past allLevel are not loaded.
+        DOTween.Sequence().AppendInterval(3).AppendCallback(() => {
+            int Diff = GameManager.instance.m_selectedLevel;
+
+            if (Diff <= DataManager.instance.allLevel)
+            {
+                GameManager.instance.LoadSceneWithNum(Diff);
+            }
+        }).Play();
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
