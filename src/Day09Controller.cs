@@ -338,7 +338,7 @@ public class Day09Controller : MonoBehaviour
 
                 // A closed guizi blocks the move to catPos04; the stage stays catPos03 and the cat
                 // waits.
-                if (m_guizi.GetComponent<OBJguiziController>().mGuiziState == OBJguiziController.GuiziState.Hasbeingclosed)
+                if (m_guizi.GetComponent<OBJguiziController>().mGuiziState == OBJguiziController.GuiziState.guizi_Closed)
                 {
                     return;
                 }

@@ -235,7 +235,7 @@ public class Day11Controller : MonoBehaviour
             return;
         }
         if (m_guizi.GetComponent<OBJguiziCanCloseController>().mGuiziState ==
-        OBJguiziCanCloseController.GuiziState.close)
+        OBJguiziCanCloseController.GuiziState.guizi_Closed)
         {
             m_Item19mogu03.GetComponent<BoxCollider>().enabled = false;
         }

@@ -236,7 +236,7 @@ public class Day20Controller : MonoBehaviour {
 	{
 		// Wand clickability follows the cupboard state: off when the state reads opened, on when
 		// it reads closed; it returns early if the wand is already destroyed.
-		if(m_guizi03.GetComponent<OBJguizi02Controller>().mGuiziState == OBJguizi02Controller.GuiziState.guizi_Opened){
+		if(m_guizi03.GetComponent<OBJguizi02Controller>().mGuiziState == OBJguizi02Controller.GuiziState.guizi_Opend){
 			if(m_xiannvbang == null){
 				return;
 			}

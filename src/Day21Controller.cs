@@ -37,7 +37,7 @@ public class Day21Controller : MonoBehaviour {
 		if (m_citie == null) {
 			return;
 		}
-		if (m_guizi.GetComponent<OBJguiziCanCloseController> ().mGuiziState == OBJguiziCanCloseController.GuiziState.close) {
+		if (m_guizi.GetComponent<OBJguiziCanCloseController> ().mGuiziState == OBJguiziCanCloseController.GuiziState.guizi_Closed) {
 			m_citie.GetComponent<BoxCollider>().enabled = false;
 		} else {
 			m_citie.GetComponent<BoxCollider>().enabled = true;

@@ -96,7 +96,7 @@ public class Day22Controller : MonoBehaviour {
 
 		// With the notice label showing, the girl walks 2s and slides 1s, and the loss is reported
 		// at about 3.01s.
-		if (m_OXiaoxindihuaNolabel.GetComponent<OBJxiaoxindihuaController>().mNoticeState == OBJxiaoxindihuaController.NoticeState.Open) {
+		if (m_OXiaoxindihuaNolabel.GetComponent<OBJxiaoxindihuaController>().mNoticeState == OBJxiaoxindihuaController.XiaoxindihuaState.label_showed) {
 			GetComponent<DaysController> ().GameLock ();
             
 			DOTween.Sequence ()

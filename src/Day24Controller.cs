@@ -195,7 +195,7 @@ public class Day24Controller : MonoBehaviour
     void CatClicked(Notification note)
     {
         // The branch is empty, so clicking the cat has no effect here.
-        if (m_OELongzi.GetComponent<OBJlongziController>().mDoorState == OBJlongziController.DoorState.open)
+        if (m_OELongzi.GetComponent<OBJlongziController>().mDoorState == OBJlongziController.DoorState.opened)
         {
 
         }

@@ -397,7 +397,7 @@ public class Day30Controller : MonoBehaviour
             note.sender.GetComponent<OBJCanPickUpActorController>().enabled = true;
             NotificationCenter.DefaultCenter().PostNotification(note.sender.gameObject.GetComponent<RectTransform>(), "onClicked");
         }
-        else if(m_Obox01 != null && note.sender.GetComponent<OBJdashuController>().mDashuState == OBJdashuController.DashuState.dashu_Normal)
+        else if(m_Obox01 != null && note.sender.GetComponent<OBJdashuController>().mDashuState == OBJdashuController.DashuState.dashu_Closed)
         {
             GetComponent<DaysController>().GameLock();
             note.sender.GetComponent<OBJdashuController>().playShow();

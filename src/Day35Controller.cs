@@ -139,7 +139,7 @@ public class Day35Controller : MonoBehaviour {
 				if(otherOBJ.gameObject.GetComponent<OBJbingxiangController>().mBingXiangState == OBJbingxiangController.BingXiangState.bingxiang_Closed){
 				otherOBJ.gameObject.GetComponent<OBJbingxiangController>().hitObjState();
 				}
-				else if (otherOBJ.gameObject.GetComponent<OBJbingxiangController>().mBingXiangState == OBJbingxiangController.BingXiangState.bingxiang_Open){
+				else if (otherOBJ.gameObject.GetComponent<OBJbingxiangController>().mBingXiangState == OBJbingxiangController.BingXiangState.bingxiang_Opend){
 					m_Obingxiang.GetComponent<OBJbingxiangController>().itemsContained.SetActive(true);
 				}
 			}).AppendInterval (2f).AppendCallback (()=> {
@@ -267,7 +267,7 @@ public class Day35Controller : MonoBehaviour {
 			return;
 		}
 		// The clock counts only while the fridge is closed; clicks with it open are ignored.
-		if (m_Obingxiang.GetComponent<OBJbingxiangController> ().mBingXiangState == OBJbingxiangController.BingXiangState.bingxiang_Open) {
+		if (m_Obingxiang.GetComponent<OBJbingxiangController> ().mBingXiangState == OBJbingxiangController.BingXiangState.bingxiang_Opend) {
 			return;
 		}
 		maoliangInBingXiangClickedNum++;

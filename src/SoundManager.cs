@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using DG.Tweening;
 
 /// <summary>
 /// Persistent singleton holding every audio source; each play method first checks isMusicOn.

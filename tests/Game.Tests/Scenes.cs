@@ -1,0 +1,199 @@
+// Test helpers: build the scenes the tests need as their scene files would hold them (the host's part).
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Scenes
+{
+    /// <summary>A fresh world with the splash scene's kept objects, started.</summary>
+    public static void Boot(string saveFolder = null)
+    {
+        Host.Reset(saveFolder);
+        Program.BuildKeptObjects();
+        Host.Frame();
+    }
+
+    /// <summary>A child object (inactive parents stay so); UI objects get a RectTransform.</summary>
+    public static GameObject Child(GameObject parent, string name, float x = 0, float y = 0)
+    {
+        var go = new GameObject(name);
+        if (parent != null) go.transform.SetParent(parent.transform, false);
+        go.transform.localPosition = new Vector3(x, y, 0);
+        return go;
+    }
+
+    public static T Add<T>(GameObject parent, string name, float x = 0, float y = 0) where T : Component =>
+        Child(parent, name, x, y).AddComponent<T>();
+
+    /// <summary>A button whose onClick calls the handler, as the scene's persistent listener would.</summary>
+    public static Button Button(GameObject parent, string name, Action onClick = null)
+    {
+        var b = Add<Button>(parent, name);
+        b.gameObject.AddComponent<Image>();
+        if (onClick != null) b.onClick.AddListener(() => onClick());
+        return b;
+    }
+
+    /// <summary>A tappable world prop on gameActorLayer with a box collider (world units, z = 0).</summary>
+    public static GameObject Prop(GameObject parent, string name, float x, float y, float w = 1, float h = 1)
+    {
+        var go = Child(parent, name);
+        go.AddComponent<RectTransform>();
+        go.transform.position = new Vector3(x, y, 0);
+        go.layer = LayerMask.NameToLayer("gameActorLayer");
+        var box = go.AddComponent<BoxCollider>();
+        box.size = new Vector3(w, h, 1);
+        return go;
+    }
+
+    public static T Prop<T>(GameObject parent, string name, float x, float y, float w = 1, float h = 1) where T : Component =>
+        Prop(parent, name, x, y, w, h).AddComponent<T>();
+
+    /// <summary>A layer: an object with a "scene" child holding the named buttons.</summary>
+    static GameObject Layer(GameObject parent, string name, params string[] buttons)
+    {
+        var layer = Child(parent, name);
+        layer.AddComponent<RectTransform>();
+        var scene = Child(layer, "scene");
+        foreach (var b in buttons) Button(scene, b);
+        return layer;
+    }
+
+    public static Text Label(GameObject parent, string name) => Add<Text>(parent, name);
+
+    /// <summary>The shell every level scene shares: the Main Camera with its layers, the item bar and
+    /// the bin, the yes/no layer, and the level root with DaysController and its canPickedup child.
+    /// Built inactive and woken as a loaded scene is; the yes/no layer is active at load, since
+    /// DaysController finds it by path.</summary>
+    public class Shell
+    {
+        public GameObject Camera, Canvas, GameMenu, Package, Bin, Day, CanPickedup;
+        public gameCameraController Cam;
+        public ImageItemPackageController Bar;
+        public DaysController Days;
+        public tipsLayerController Tips;
+        public tipsYNLayerController TipsYN;
+        public questionLayerController Question;
+        public pauseLayerController Pause;
+        public skipLayer Skip;
+
+        /// <summary>The active bar items, in order.</summary>
+        public GameObject[] Items => Enumerable.Range(0, Package.transform.childCount)
+            .Select(i => Package.transform.GetChild(i).gameObject).Where(g => g.activeSelf).ToArray();
+    }
+
+    public static Shell LevelShell(int level, Action<Shell> fill = null)
+    {
+        GameManager.instance.m_selectedLevel = level;
+        var s = new Shell();
+        s.Camera = Child(null, "Main Camera");
+        s.Camera.SetActive(false);
+        s.Camera.tag = "MainCamera";
+        s.Camera.transform.position = new Vector3(0, 0, -10);
+        s.Camera.AddComponent<Camera>().orthographicSize = 12.8f;
+        s.Cam = s.Camera.AddComponent<gameCameraController>();
+
+        s.Canvas = Child(s.Camera, "Canvas");
+        var canvas = s.Canvas.AddComponent<Canvas>();
+        canvas.worldCamera = s.Camera.GetComponent<Camera>();
+        s.Canvas.transform.localPosition = new Vector3(0, 0, 10);
+        s.Canvas.transform.localScale = new Vector3(0.02f, 0.02f, 0.02f);
+
+        s.GameMenu = Child(s.Canvas, "GameMenu");
+        s.GameMenu.AddComponent<RectTransform>();
+        s.Package = Child(s.GameMenu, "ImageItemPackage", 0, -560);
+        s.Bar = s.Package.AddComponent<ImageItemPackageController>();
+        s.Bar.mainCamera = canvas.worldCamera;
+        s.Bar.mCanvas = canvas;
+        for (int i = 0; i < 4; i++) Child(s.Package, "slot" + i, -240 + 160 * i, 0).SetActive(false);
+        s.Bin = Child(s.GameMenu, "ImgLajitong", 300, -560);
+        s.Bin.AddComponent<Image>();
+        var bin = s.Bin.AddComponent<ImgLajitongController>();
+        bin.mGameMenu = s.GameMenu;
+        bin.mfflag = 1.5f;
+        bin.mImgLajitongOpen = new Sprite { name = "binOpen" };
+        bin.mImgLajitongClose = new Sprite { name = "binClose" };
+
+        var yn = Child(s.Canvas, "tipsYNLayer");
+        s.TipsYN = yn.AddComponent<tipsYNLayerController>();
+        s.TipsYN.m_TipsText = Label(yn, "Text");
+        Button(yn, "btnYes", s.TipsYN.callback_BtnYES);
+        Button(yn, "btnNo", s.TipsYN.callback_BtnNO);
+
+        var cam = s.Cam;
+        cam.m_OgameLoseLayer = Layer(s.Canvas, "gameLoseLayer", "btnStage", "btnReplay");
+        cam.m_OgameClearLayer = Layer(s.Canvas, "gameClearLayer", "btnStage", "btnReplay", "btnNext");
+        var tips = Child(s.Canvas, "tipLayer");
+        s.Tips = tips.AddComponent<tipsLayerController>();
+        s.Tips.m_TipsText = Label(tips, "Text");
+        Button(tips, "btnBack", s.Tips.callback_BtnBack);
+        cam.m_OtipLayer = tips;
+
+        var question = Child(s.Canvas, "questionLayer");
+        question.SetActive(false);
+        s.Question = question.AddComponent<questionLayerController>();
+        s.Question.m_TipsText = Label(question, "Text");
+        s.Question.m_btnYes = new GameObject[4];
+        for (int i = 0; i < 4; i++)
+        {
+            int index = i + 1;
+            var b = Button(question, "btnYes" + index, () => s.Question.callback_btnYes(index));
+            b.interactable = false;
+            s.Question.m_btnYes[i] = b.gameObject;
+        }
+        s.Question.m_btnBuyMagicSticks = Button(question, "btnBuyMagicSticks", s.Question.callback_btnBuyMagicSticks).gameObject;
+        s.Question.m_btnNo = Button(question, "btnNo", s.Question.callback_btnNo).gameObject;
+        cam.m_OquestionLayer = question;
+
+        var pause = Child(s.Canvas, "pauseLayer");
+        s.Pause = pause.AddComponent<pauseLayerController>();
+        s.Pause.m_TipsText = Label(pause, "Text");
+        s.Pause.m_Day = Label(pause, "Day");
+        s.Pause.m_btnReplay = Button(pause, "btnReplay", s.Pause.callback_btnReplay).gameObject;
+        s.Pause.m_btnStage = Button(pause, "btnStage", s.Pause.callback_btnStage).gameObject;
+        s.Pause.m_btnOk = Button(pause, "btnOk", s.Pause.callback_btnOk).gameObject;
+        Button(pause, "btnBack", s.Pause.callback_BtnBack);
+        cam.m_OpauseLayer = pause;
+
+        cam.m_btnArrowleft = Button(s.Canvas, "btnArrowleft", cam.moveToLeftScene).gameObject;
+        cam.m_btnArrowright = Button(s.Canvas, "btnArrowright", cam.moveToRightScene).gameObject;
+        cam.m_btnPause = Button(s.Canvas, "btnPause", cam.callback_btnPauseLayer_true).gameObject;
+        cam.m_btnQuestion = Button(s.Canvas, "btnQuestion", cam.callback_btnQuestionLayer_true).gameObject;
+        Label(cam.m_btnQuestion, "NoticeLeftNum").gameObject.AddComponent<NoticeLeftNumController>();
+
+        // The block: a screen-wide collider in front of every prop, so taps reach nothing while it shows.
+        cam.m_OBJBlock = Prop(null, "OBJBlock", 0, 0, 100, 100);
+        cam.m_OBJBlock.transform.SetParent(s.Camera.transform, true);
+        cam.m_OBJBlock.transform.localPosition = new Vector3(0, 0, 2);
+
+        var skip = Child(s.Canvas, "skipLayer");
+        s.Skip = skip.AddComponent<skipLayer>();
+        s.Skip.m_TipsText = Label(skip, "Text");
+        s.Skip.btnOK = Button(skip, "btnOK");
+        s.Skip.btnNo = Button(skip, "btnNo");
+        cam.m_skipLayer = skip;
+
+        var window = Child(s.Canvas, "imgWindow");
+        var config = window.AddComponent<configImgWindowController>();
+        config.mText = Label(window, "Text");
+        config.mImage = Add<Image>(window, "Image");
+        config.mNewImage = Add<Image>(window, "ImageNew");
+        cam.m_imgWindow = window;
+        cam.m_loadingLayer = Child(s.Canvas, "loadingLayer");
+
+        foreach (var layer in new[] { cam.m_OgameLoseLayer, cam.m_OgameClearLayer, tips, pause, cam.m_OBJBlock, skip, cam.m_loadingLayer })
+            layer.SetActive(false);
+
+        s.Day = Child(null, "Day" + level.ToString("D2"));
+        s.Day.SetActive(false);
+        s.Days = s.Day.AddComponent<DaysController>();
+        s.CanPickedup = Child(s.Day, "canPickedup");
+
+        fill?.Invoke(s);
+        s.Camera.SetActive(true);
+        s.Day.SetActive(true);
+        Host.Frame();
+        return s;
+    }
+}
