@@ -72,6 +72,7 @@ public static class Scenes
         public gameCameraController Cam;
         public ImageItemPackageController Bar;
         public DaysController Days;
+        public FactoryItemsController Factory;
         public tipsLayerController Tips;
         public tipsYNLayerController TipsYN;
         public questionLayerController Question;
@@ -185,6 +186,7 @@ public static class Scenes
         foreach (var layer in new[] { cam.m_OgameLoseLayer, cam.m_OgameClearLayer, tips, pause, cam.m_OBJBlock, skip, cam.m_loadingLayer })
             layer.SetActive(false);
 
+        s.Factory = Add<FactoryItemsController>(null, "FactoryItemsController");
         s.Day = Child(null, "Day" + level.ToString("D2"));
         s.Day.SetActive(false);
         s.Days = s.Day.AddComponent<DaysController>();
