@@ -36,6 +36,7 @@ namespace UnityEngine
         {
             World.Reset();
             DG.Tweening.DOTween.KillAll();
+            Umeng.Analytics.Reset();
             AndroidCalls.Clear();
             OpenedUrls.Clear();
             Errors.Clear();

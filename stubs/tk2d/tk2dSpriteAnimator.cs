@@ -47,7 +47,8 @@ public class tk2dSpriteAnimator : MonoBehaviour
         if (!_playing)
             return;
         _elapsed += Time.deltaTime;
-        if (_elapsed >= LengthOf(_currentClip))
+        // The small margin absorbs float rounding in the sum of frame times (5 x 0.02 < 0.1f).
+        if (_elapsed >= LengthOf(_currentClip) - 1e-4f)
             _playing = false;
     }
 
