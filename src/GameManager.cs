@@ -130,12 +130,6 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void LoadSpineSceneWithNum(int num)
     {
-        // A comic started from a level button (BackToWhichDayScene) goes on to that level, which
-        // the comic scenes call BackToFirstDayScene.
-        if (mSceneOfLast == SceneOfLast.BackToWhichDayScene)
-        {
-            mSceneOfLast = SceneOfLast.BackToFirstDayScene;
-        }
         SceneManager.LoadScene("00_SpineScene" + num);
     }
 }

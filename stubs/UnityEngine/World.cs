@@ -249,6 +249,7 @@ namespace UnityEngine
                 if (c.destroyed) continue;
                 var n = (Component)Activator.CreateInstance(c.GetType(), true);
                 n.gameObjectRef = go;
+                if (c is Behaviour b) ((Behaviour)n).enabledFlag = b.enabledFlag;
                 go.components.Add(n);
                 map[c] = n;
             }
