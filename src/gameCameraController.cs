@@ -170,6 +170,21 @@ public class gameCameraController : MonoBehaviour {
 
     }
 
+    // The clear layer's Next: on to the next level's intro card, as the skip does; levels 20 and 40 end a chapter.
+    public void callback_btnNext()
+    {
+        if (GameManager.instance.m_selectedLevel == 20 || GameManager.instance.m_selectedLevel == 40)
+        {
+            GameManager.instance.m_sceneType = GameManager.SceneType.scenetype02;
+            GameManager.instance.GoBackToMenu();
+        }
+        else
+        {
+            GameManager.instance.m_selectedLevel++;
+            SceneManager.LoadScene("01_WhichDayStartScene");
+        }
+    }
+
 	/***************************************************************
 	 * tips layer, pause layer, question layer controler function
 	 ***************************************************************/

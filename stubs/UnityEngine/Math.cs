@@ -175,6 +175,7 @@ namespace UnityEngine
     public static class Random
     {
         internal static System.Random rng = new System.Random();
+        public static void InitState(int seed) => rng = new System.Random(seed);
         /// <summary>Integer range: min inclusive, max exclusive.</summary>
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
         /// <summary>Float range: both ends inclusive.</summary>

@@ -125,6 +125,7 @@ public static class Scenes
         var cam = s.Cam;
         cam.m_OgameLoseLayer = Layer(s.Canvas, "gameLoseLayer", "btnStage", "btnReplay");
         cam.m_OgameClearLayer = Layer(s.Canvas, "gameClearLayer", "btnStage", "btnReplay", "btnNext");
+        cam.m_OgameClearLayer.transform.Find("scene/btnNext").GetComponent<Button>().onClick.AddListener(cam.callback_btnNext);
         var tips = Child(s.Canvas, "tipLayer");
         s.Tips = tips.AddComponent<tipsLayerController>();
         s.Tips.m_TipsText = Label(tips, "Text");
