@@ -12,7 +12,7 @@ public class SpineSceneController : MonoBehaviour {
         // through to the comic scene.
         DOTween.Sequence().AppendInterval(waittime).AppendCallback(() =>
         {
-            if(GameManager.instance.mSceneOfLast == GameManager.SceneOfLast.BackToFirstDayScene)
+            if(GameManager.instance.mSceneOfLast == GameManager.SceneOfLast.BackToWhichDayScene)
             {
                 SceneManager.LoadScene("01_WhichDayStartScene");
             }
@@ -38,7 +38,7 @@ public class SpineSceneController : MonoBehaviour {
         // Stops every running tween, including the timed sequence from Start, so a skip cannot
         // trigger a second scene change.
         DOTween.KillAll();
-        if (GameManager.instance.mSceneOfLast == GameManager.SceneOfLast.BackToFirstDayScene)
+        if (GameManager.instance.mSceneOfLast == GameManager.SceneOfLast.BackToWhichDayScene)
         {
             SceneManager.LoadScene("01_WhichDayStartScene");
         }
