@@ -19,7 +19,6 @@ namespace UnityEngine
     {
         public static bool isDebugBuild => false;
         public static void Log(object message) { }
-        public static void LogWarning(object message) { }
         public static void LogError(object message) => Console.Error.WriteLine(message);
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
     }
@@ -176,8 +175,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) { values[key] = value; Save(); }
         public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out var v) && int.TryParse(v, out int i) ? i : defaultValue;
         public static void SetInt(string key, int value) => SetString(key, value.ToString());
-        public static void DeleteKey(string key) { values.Remove(key); Save(); }
-        public static void DeleteAll() { values.Clear(); Save(); }
     }
 
     /// <summary>There is no sound device: it keeps play state and volume.</summary>
@@ -185,7 +182,6 @@ namespace UnityEngine
     {
         public bool loop;
         public float volume = 1;
-        public float pitch = 1;
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
         public void PlayDelayed(float delay) => isPlaying = true;
@@ -193,12 +189,11 @@ namespace UnityEngine
         public void Pause() => isPlaying = false;
     }
 
-    /// <summary>Legacy animation: remembers the clip that was played last.</summary>
+    /// <summary>Legacy animation: there is no art to play.</summary>
     public class Animation : Behaviour
     {
-        public string lastPlayed;
-        public bool Play() { lastPlayed = ""; return true; }
-        public bool Play(string animation) { lastPlayed = animation; return true; }
+        public bool Play() => true;
+        public bool Play(string animation) => true;
     }
 
     public class Sprite : Object { }

@@ -85,10 +85,6 @@ namespace UnityEngine
             if (mb.enabledFlag && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, "OnEnable");
         }
 
-        static IEnumerable<MonoBehaviour> Behaviours(GameObject go) =>
-            go.transform.Walk().Where(t => t.gameObject.activeInHierarchy || t.gameObject == go)
-              .SelectMany(t => t.gameObject.components.OfType<MonoBehaviour>().ToArray());
-
         /// <summary>Awake (once) and OnEnable for each behaviour that has just become active.</summary>
         internal static void Activate(GameObject go)
         {

@@ -116,7 +116,7 @@ public class Levels01To10Tests
         Assert.True(s.Cam.m_OgameClearLayer.activeSelf);
         Assert.Equal(data.strPass, data.getLevelState(level + 1));
         Assert.False(s.Cam.m_OgameLoseLayer.activeSelf);
-        NoErrors();
+        Scenes.NoErrors();
     }
 
     /// <summary>The lose layer shows and this ending's achievement, and no other, is unlocked.</summary>
@@ -129,13 +129,9 @@ public class Levels01To10Tests
         Assert.Equal(data.m_sAchievementUnLockedNew, data.getAchievementStateByIndex(index));
         Assert.Single(data.getachievementList(), a => a.v_ste != data.m_sAchievementLocked);
         Assert.False(s.Cam.m_OgameClearLayer.activeSelf);
-        NoErrors();
+        Scenes.NoErrors();
     }
 
-    /// <summary>Nothing throws, but DaysController's 0.05 s look at a dropped item that the level has
-    /// already destroyed (Unity throws there too, and goes on).</summary>
-    static void NoErrors() => Assert.DoesNotContain(Host.Errors, e =>
-        !(e is NullReferenceException && e.StackTrace.Contains("DaysController") && e.StackTrace.Contains("addOBJtoDayScene")));
 
     // ------------------------------------------------------------------ the levels' scenes
 

@@ -57,10 +57,6 @@ public class Levels11To20Tests
         return shell.Day.GetComponent<T>();
     }
 
-    /// <summary>No script threw, but for DaysController's 0.05 s check on a dropped item that the level
-    /// has already used up (destroyed): Unity logs that and plays on.</summary>
-    static void AssertNoErrors() =>
-        Assert.Empty(Host.Errors.Where(e => !(e is NullReferenceException && e.StackTrace.Contains("DaysController") && e.StackTrace.Contains("addOBJtoDayScene"))));
 
     static void AssertCleared(Scenes.Shell s, int level)
     {
@@ -68,7 +64,7 @@ public class Levels11To20Tests
         Assert.True(s.Cam.m_OgameClearLayer.activeSelf);
         Assert.False(s.Cam.m_OgameLoseLayer.activeSelf);
         Assert.Equal(level == 20 ? data.strNeedpass : data.strPass, data.getLevelState(level + 1));
-        AssertNoErrors();
+        Scenes.NoErrors();
     }
 
     static void AssertLost(Scenes.Shell s, int level, int story)
@@ -78,7 +74,7 @@ public class Levels11To20Tests
         Assert.True(s.Cam.m_OgameLoseLayer.activeSelf, level + "_" + story);
         Assert.False(s.Cam.m_OgameClearLayer.activeSelf);
         Assert.Equal(data.m_sAchievementUnLockedNew, data.getAchievementStateByIndex(index));
-        AssertNoErrors();
+        Scenes.NoErrors();
     }
 
     static GameObject Obj(Scenes.Shell s, string name) => s.Day.transform.Find(name).gameObject;

@@ -328,10 +328,6 @@ public class Levels21To30Tests
         Host.Seconds(0.6f);
     }
 
-    /// <summary>No script threw, but for DaysController's 0.05 s look at a dropped item that the level
-    /// has already used up (destroyed): Unity logs that and plays on.</summary>
-    static void NoErrors() =>
-        Assert.DoesNotContain(Host.Errors, e => !e.StackTrace.Contains("DaysController") || !e.StackTrace.Contains("addOBJtoDayScene"));
 
     void Won(int level, float seconds)
     {
@@ -340,7 +336,7 @@ public class Levels21To30Tests
         Assert.True(s.Cam.m_OgameClearLayer.activeSelf);
         Assert.False(s.Cam.m_OgameLoseLayer.activeSelf);
         Assert.Equal(DataManager.instance.strPass, DataManager.instance.getLevelState(level + 1));
-        NoErrors();
+        Scenes.NoErrors();
     }
 
     // ------------------------------------------------------------------ the wins
@@ -566,6 +562,6 @@ public class Levels21To30Tests
         int index = int.Parse(AchieveAndLoseManager.GetInstance.GetValue(level + "_" + story));
         Assert.Equal(data.m_sAchievementUnLockedNew, data.getAchievementStateByIndex(index));
         Assert.Equal(data.strNeedpass, data.getLevelState(level + 1));
-        NoErrors();
+        Scenes.NoErrors();
     }
 }

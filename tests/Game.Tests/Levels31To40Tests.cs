@@ -302,10 +302,6 @@ public class Levels31To40Tests
         for (int i = 0; i < times; i++) panel.transform.Find(button).GetComponent<Button>().onClick.Invoke();
     }
 
-    /// <summary>No script error, but for the one Unity logs too after an item used up at once: DaysController's
-    /// 0.05 s check reads the destroyed item (addOBJtoDayScene).</summary>
-    static void NoErrors() => Assert.Empty(Host.Errors.Where(e =>
-        !(e is NullReferenceException && e.StackTrace.Contains("DaysController") && e.StackTrace.Contains("addOBJtoDayScene"))));
 
     /// <summary>The clear layer shows, the next level opens and Next goes on to its intro card
     /// (level 40, the end of chapter two, goes back to the menu).</summary>
@@ -320,7 +316,7 @@ public class Levels31To40Tests
         Host.Frame();
         Assert.Equal(level < 40 ? "01_WhichDayStartScene" : "01_MenuScene", SceneManager.GetActiveScene().name);
         Assert.Equal(Math.Min(level + 1, 40), GameManager.instance.m_selectedLevel);
-        NoErrors();
+        Scenes.NoErrors();
     }
 
     /// <summary>The lose layer shows and this ending's achievement is unlocked as new.</summary>
@@ -331,7 +327,7 @@ public class Levels31To40Tests
         Assert.False(s.Cam.m_OgameClearLayer.activeSelf);
         int index = int.Parse(AchieveAndLoseManager.GetInstance.GetValue(level + "_" + story));
         Assert.Equal(data.m_sAchievementUnLockedNew, data.getAchievementStateByIndex(index));
-        NoErrors();
+        Scenes.NoErrors();
     }
 
     // ---------------------------------------------------------------- wins

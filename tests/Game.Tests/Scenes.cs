@@ -23,6 +23,11 @@ public static class Scenes
         return go;
     }
 
+    /// <summary>No script threw, but for DaysController's 0.05 s look at a dropped item that the level
+    /// has already used up (destroyed): Unity logs that and plays on.</summary>
+    public static void NoErrors() => Xunit.Assert.DoesNotContain(Host.Errors, e =>
+        !(e is NullReferenceException && e.StackTrace.Contains("DaysController") && e.StackTrace.Contains("addOBJtoDayScene")));
+
     public static T Add<T>(GameObject parent, string name, float x = 0, float y = 0) where T : Component =>
         Child(parent, name, x, y).AddComponent<T>();
 
