@@ -172,7 +172,6 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
-        public override string name { get => base.name; set => base.name = value; }
     }
 
     public class Component : Object

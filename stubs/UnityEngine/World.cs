@@ -88,10 +88,10 @@ namespace UnityEngine
         /// <summary>Awake (once) and OnEnable for each behaviour that has just become active.</summary>
         internal static void Activate(GameObject go)
         {
-            foreach (var mb in go.transform.Walk().ToArray())
+            foreach (var t in go.transform.Walk().ToArray())
             {
-                if (!mb.gameObject.activeInHierarchy) continue;
-                foreach (var b in mb.gameObject.components.OfType<MonoBehaviour>().ToArray()) Wake(b);
+                if (!t.gameObject.activeInHierarchy) continue;
+                foreach (var b in t.gameObject.components.OfType<MonoBehaviour>().ToArray()) Wake(b);
             }
         }
 
