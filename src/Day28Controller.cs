@@ -96,14 +96,14 @@ public class Day28Controller : MonoBehaviour
 				   }
 				     else if (selfOBJ.name.Split('_')[0] == "Imageitem47aixin" && otherOBJ.name == "OBJCat")
 				   {
-						  // The game is locked and the cat's collider turned off before either
-						  // branch runs, so no further drag or click can start during the outcome.
-						  this.GetComponent<DaysController>().GameLock();
-						    m_OCat.GetComponent<BoxCollider>().enabled = false;
 						  // Without the first item already placed, this item is handed back
 						  // through "onClicked" instead of starting the sequence.
 						  if (isBaiMaoReady)
 						  {
+						  // The game is locked and the cat's collider turned off, so no further
+						  // drag or click can start during the outcome.
+						  this.GetComponent<DaysController>().GameLock();
+						    m_OCat.GetComponent<BoxCollider>().enabled = false;
 						         Destroy(selfOBJ);
 								 					m_OCat.GetComponent<OBJCatController>().catStayedOnGuizi();
 						      m_OCat.transform.GetChild(0).gameObject.SetActive(true);

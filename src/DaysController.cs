@@ -13,7 +13,7 @@ public class DaysController : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		m_OimageitemPackageController = GameObject.Find("Main Camera/Canvas/GameMenu/ImageItemPackage");
-		m_tipsYNLayer = GameObject.Find("Main Camera/Canvas/tipsYNLayer");
+		m_tipsYNLayer = GameObject.Find("Main Camera").transform.Find("Canvas/tipsYNLayer").gameObject;
 		m_gameCamera = GameObject.Find("Main Camera");
 	}
 

@@ -24,9 +24,9 @@ public class achieveButtonStateController : MonoBehaviour {
         mspriteContent = transform.Find("ImageShow/ImageContent").GetComponent<UnityEngine.UI.Image>();
         mspriteNew = transform.Find("ImageShow/ImageNew").GetComponent<UnityEngine.UI.Image>();
 
-        mDetailAchievementLayer = GameObject.Find("Canvas/MenuScene/DetailAchievementLayer");
+        mDetailAchievementLayer = GameObject.Find("Canvas").transform.Find("MenuScene/DetailAchievementLayer").gameObject;
 
-        mTipsLayer = GameObject.Find("Canvas/MenuScene/tipsYNLayer");
+        mTipsLayer = GameObject.Find("Canvas").transform.Find("MenuScene/tipsYNLayer").gameObject;
         // All entries add listeners to the same shared Ok/No buttons; one click reaches every
         // entry, and only the stored entry reacts.
         var btnOk = mTipsLayer.transform.Find("scene/btnOk").GetComponent<UnityEngine.UI.Button>();

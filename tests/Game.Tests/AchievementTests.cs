@@ -38,7 +38,7 @@ public class AchievementTests
 
     /// <summary>The menu scene with the gallery: the list with its entry prefab (ImageShow with the content
     /// image and its lock overlay, the New badge and the number), the detail layer with its close and share
-    /// buttons, and the yes/no layer; both layers are active at load, as the entries find them by path.</summary>
+    /// buttons, and the yes/no layer, both closed at load.</summary>
     static Gallery Load()
     {
         var g = new Gallery();
@@ -71,6 +71,8 @@ public class AchievementTests
             g.Ok = Scenes.Button(scene, "btnOk");
             g.No = Scenes.Button(scene, "btnNo");
             Scenes.Label(Scenes.Child(scene, "imgWindow"), "Text");
+            d.gameObject.SetActive(false);
+            g.Tips.SetActive(false);
         });
         Host.Frame();
         // Each entry's own onClick (the prefab's listener).

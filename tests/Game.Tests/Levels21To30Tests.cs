@@ -452,6 +452,11 @@ public class Levels21To30Tests
         Pick("Imageitem49baimao");
         Pick("Imageitem05Zhentou02");
         Pick("Imageitem47aixin");
+        // The heart before the white hair is handed back, and the cat still takes it later.
+        Drop("Imageitem47aixin", "OBJCat");
+        Host.Seconds(0.6f);
+        Assert.Contains(s.Items, i => i.name.StartsWith("Imageitem47aixin"));
+        Assert.False(s.Cam.m_OBJBlock.activeSelf);
         Drop("Imageitem49baimao", "OBJdashu");
         Drop("Imageitem05Zhentou02", "OBJempty");
         Drop("Imageitem47aixin", "OBJCat");

@@ -69,8 +69,7 @@ public static class Scenes
 
     /// <summary>The shell every level scene shares: the Main Camera with its layers, the item bar and
     /// the bin, the yes/no layer, and the level root with DaysController and its canPickedup child.
-    /// Built inactive and woken as a loaded scene is; the yes/no layer is active at load, since
-    /// DaysController finds it by path.</summary>
+    /// Built inactive and woken as a loaded scene is, its dialogs closed.</summary>
     public class Shell
     {
         public GameObject Camera, Canvas, GameMenu, Package, Bin, Day, CanPickedup;
@@ -189,7 +188,7 @@ public static class Scenes
         cam.m_imgWindow = window;
         cam.m_loadingLayer = Child(s.Canvas, "loadingLayer");
 
-        foreach (var layer in new[] { cam.m_OgameLoseLayer, cam.m_OgameClearLayer, tips, pause, cam.m_OBJBlock, skip, cam.m_loadingLayer })
+        foreach (var layer in new[] { yn, cam.m_OgameLoseLayer, cam.m_OgameClearLayer, tips, pause, cam.m_OBJBlock, skip, cam.m_loadingLayer })
             layer.SetActive(false);
 
         s.Factory = Add<FactoryItemsController>(null, "FactoryItemsController");
