@@ -47,11 +47,11 @@ namespace DG.Tweening
         public static TweenerCore<Quaternion, Vector3, QuaternionOptions> To(DOGetter<Quaternion> getter, DOSetter<Quaternion> setter, Vector3 endValue, float duration) =>
             Register(Make.Rotation(null, getter, setter, endValue, duration, RotateMode.Fast));
 
-        /// <summary>Kills every tween and sequence (completing them first when asked); returns how many.</summary>
-        public static int KillAll(bool complete = false)
+        /// <summary>Kills every tween and sequence; returns how many.</summary>
+        public static int KillAll()
         {
             var all = live.ToArray();
-            foreach (var t in all) t.DoKill(complete);
+            foreach (var t in all) t.DoKill();
             return all.Length;
         }
 
@@ -65,11 +65,11 @@ namespace DG.Tweening
 
         internal static void Remove(Tween t) => live.Remove(t);
 
-        internal static int KillTarget(object target, bool complete)
+        internal static int KillTarget(object target)
         {
             int n = 0;
             foreach (var t in live.ToArray())
-                if (t.active && ReferenceEquals(t.target, target)) { t.DoKill(complete); n++; }
+                if (t.active && ReferenceEquals(t.target, target)) { t.DoKill(); n++; }
             return n;
         }
 
@@ -88,7 +88,7 @@ namespace DG.Tweening
             foreach (var t in live.ToArray())
             {
                 if (!t.active || t.complete || !t.playing || t.born >= frame) continue;
-                if (t.target is UnityEngine.Object o && o == null) { t.DoKill(false); continue; }
+                if (t.target is UnityEngine.Object o && o == null) { t.DoKill(); continue; }
                 t.Advance(dt);
             }
         }

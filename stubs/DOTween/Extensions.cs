@@ -46,13 +46,8 @@ namespace DG.Tweening
             return t;
         }
 
-        public static T SetAutoKill<T>(this T t) where T : Tween => t.SetAutoKill(true);
-
-        public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion) where T : Tween
-        {
-            if (t != null) t.autoKill = autoKillOnCompletion;
-            return t;
-        }
+        /// <summary>Tweens here always die when they complete.</summary>
+        public static T SetAutoKill<T>(this T t) where T : Tween => t;
 
         public static Sequence AppendInterval(this Sequence s, float interval)
         {
@@ -82,8 +77,8 @@ namespace DG.Tweening
             return t;
         }
 
-        /// <summary>Stops the tween where it is; with complete, sends it to its end and runs OnComplete first.</summary>
-        public static void Kill(this Tween t, bool complete = false) => t?.DoKill(complete);
+        /// <summary>Stops the tween where it is.</summary>
+        public static void Kill(this Tween t) => t?.DoKill();
     }
 
     public static class ShortcutExtensions
@@ -142,6 +137,6 @@ namespace DG.Tweening
         }
 
         /// <summary>Kills the tweens whose target is this component; returns how many.</summary>
-        public static int DOKill(this Component target, bool complete = false) => DOTween.KillTarget(target, complete);
+        public static int DOKill(this Component target) => DOTween.KillTarget(target);
     }
 }

@@ -16,7 +16,7 @@ namespace DG.Tweening
         internal int loops = 1;
         internal LoopType loopType;
         internal Ease ease = Ease.OutQuad;
-        internal bool relative, autoKill = true, playing = true, active = true, started, complete;
+        internal bool relative, playing = true, active = true, started, complete;
         internal TweenCallback onComplete;
         internal Sequence parent;
         internal int born;
@@ -71,7 +71,7 @@ namespace DG.Tweening
         internal void Finish()
         {
             complete = true;
-            if (autoKill && parent == null) Die();
+            if (parent == null) Die();
             DOTween.Invoke(onComplete);
         }
 
@@ -82,20 +82,9 @@ namespace DG.Tweening
             DOTween.Remove(this);
         }
 
-        internal virtual void DoKill(bool completeFirst)
+        internal virtual void DoKill()
         {
             if (!active) return;
-            if (completeFirst && !complete)
-            {
-                if (!started)
-                {
-                    started = true;
-                    if (!Startup()) return;
-                }
-                GotoEnd();
-                if (!active) return;
-                if (!complete) Finish();
-            }
             Die();
         }
     }
@@ -213,9 +202,9 @@ namespace DG.Tweening
             ResetItems();
         }
 
-        internal override void DoKill(bool completeFirst)
+        internal override void DoKill()
         {
-            base.DoKill(completeFirst);
+            base.DoKill();
             foreach (var item in items)
                 if (item.Value is Tween t) t.active = false;
         }

@@ -20,34 +20,16 @@ namespace Umeng
         /// <summary>Host part, not Umeng API: every call made on Analytics and GA, oldest first.</summary>
         public static readonly List<string> Recorded = new List<string>();
 
-        /// <summary>Host part: the app key of the last StartWithAppKeyAndChannelId; null before.</summary>
-        public static string AppKey { get; private set; }
-
-        /// <summary>Host part: the channel id of the last StartWithAppKeyAndChannelId; null before.</summary>
-        public static string ChannelId { get; private set; }
-
-        /// <summary>Host part: the value of the last SetLogEnabled; false before.</summary>
-        public static bool LogEnabled { get; private set; }
-
-        /// <summary>Host part: clears Recorded and forgets the app key, channel id and log flag.</summary>
-        public static void Reset()
-        {
-            Recorded.Clear();
-            AppKey = null;
-            ChannelId = null;
-            LogEnabled = false;
-        }
+        /// <summary>Host part: clears Recorded.</summary>
+        public static void Reset() => Recorded.Clear();
 
         public static void StartWithAppKeyAndChannelId(string appKey, string channelId)
         {
-            AppKey = appKey;
-            ChannelId = channelId;
             Record("StartWithAppKeyAndChannelId", appKey, channelId);
         }
 
         public static void SetLogEnabled(bool value)
         {
-            LogEnabled = value;
             Record("SetLogEnabled", value);
         }
 

@@ -186,7 +186,6 @@ namespace UnityEngine
         public void Play() => isPlaying = true;
         public void PlayDelayed(float delay) => isPlaying = true;
         public void Stop() => isPlaying = false;
-        public void Pause() => isPlaying = false;
     }
 
     /// <summary>Legacy animation: there is no art to play.</summary>
@@ -213,8 +212,6 @@ namespace UnityEngine
     public class CanvasGroup : Behaviour
     {
         public bool blocksRaycasts = true;
-        public float alpha = 1;
-        public bool interactable = true;
     }
 
     public static class RectTransformUtility
@@ -259,12 +256,11 @@ namespace UnityEngine
     }
 
     /// <summary>The Android activity: each call is recorded in Host.AndroidCalls, and nothing answers.</summary>
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         public AndroidJavaObject(string className, params object[] args) { }
         public void Call(string methodName, params object[] args) => Host.AndroidCalls.Add(new KeyValuePair<string, object[]>(methodName, args));
         public T GetStatic<T>(string fieldName) => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(fieldName) : default;
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

@@ -60,7 +60,6 @@ namespace UnityEngine.UI
     {
         public class SliderEvent : UnityEvent<float> { }
         public SliderEvent onValueChanged = new SliderEvent();
-        public float minValue, maxValue = 1;
         float _value;
         /// <summary>Setting the value (as a drag of the handle does) raises onValueChanged.</summary>
         public float value
@@ -68,7 +67,7 @@ namespace UnityEngine.UI
             get => _value;
             set
             {
-                float v = Math.Max(minValue, Math.Min(maxValue, value));
+                float v = Math.Max(0, Math.Min(1, value));
                 if (v == _value) return;
                 _value = v;
                 onValueChanged.Invoke(v);

@@ -6,6 +6,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 public class AchievementTests
 {
@@ -21,7 +22,6 @@ public class AchievementTests
             List.contentList.transform.GetChild(index - 1).GetComponent<achieveButtonStateController>();
     }
 
-    static void Tap(Component c) => c.GetComponent<Button>().onClick.Invoke();
     static string Caption(int index) => LocalizationManager.GetInstance.GetValue("AchieveInfo_" + index.ToString("D3"));
     static Sprite Picture(int index) => GameLoseDataController.instance.allAchievePic[index - 1];
 
@@ -111,7 +111,7 @@ public class AchievementTests
         var d = g.Detail;
         var entry = g.Entry(index);
         var badge = entry.transform.Find("ImageShow/ImageNew").gameObject;
-        Tap(entry);
+        Press(entry);
         Assert.True(d.gameObject.activeSelf);
         Assert.Equal(Caption(index), d.mTextTips.text);
         Assert.Same(Picture(index), d.mSprite.GetComponent<Image>().sprite);
@@ -120,11 +120,11 @@ public class AchievementTests
         Assert.Equal(data.m_sAchievementUnLockedReaded, data.getAchievementStateByIndex(index));
         Assert.True(badge.activeSelf);
 
-        Tap(g.Close);
+        Press(g.Close);
         Assert.False(d.gameObject.activeSelf);
         Assert.False(badge.activeSelf);
         // Read: it opens again without the New badge.
-        Tap(entry);
+        Press(entry);
         Assert.False(d.mNew.activeSelf);
         Assert.Empty(Host.Errors);
     }
@@ -136,17 +136,17 @@ public class AchievementTests
         var g = Load();
         var data = DataManager.instance;
         var d = g.Detail;
-        Tap(g.Entry(5));
+        Press(g.Entry(5));
         Assert.True(g.Tips.activeSelf);
         Assert.Equal(LocalizationManager.GetInstance.GetValue("GetHelpTipsOfAchieve"),
             g.Tips.transform.Find("scene/imgWindow/Text").GetComponent<Text>().text);
-        Tap(g.No);
+        Press(g.No);
         Assert.False(g.Tips.activeSelf);
 
         // The question belongs to the entry last tapped: Yes asks for one video, for entry 7.
-        Tap(g.Entry(7));
+        Press(g.Entry(7));
         Host.AndroidCalls.Clear();
-        Tap(g.Ok);
+        Press(g.Ok);
         Assert.Equal(new[] { "request_android_video" }, Host.AndroidCalls.Select(c => c.Key));
         Assert.Equal("", d.mTextTips.text);
 
@@ -183,8 +183,8 @@ public class AchievementTests
         {
             g.Menu.Tap("btnAchievement");
             Host.Seconds(1);
-            Tap(g.Entry(index));
-            Tap(g.Close);
+            Press(g.Entry(index));
+            Press(g.Close);
             g.Menu.Tap("btnAchievementTop");
             Assert.Equal(index == first ? 1 : 0, Dot());
             Host.Seconds(1);
@@ -202,10 +202,10 @@ public class AchievementTests
         Scenes.Boot();
         int index = Lose(3, 2);
         var g = Load();
-        Tap(g.Entry(index));
+        Press(g.Entry(index));
         Host.AndroidCalls.Clear();
         SoundManager.instance.btnSource.Stop();
-        Tap(g.Share);
+        Press(g.Share);
         Assert.True(SoundManager.instance.btnSource.isPlaying);
         string png = Assert.Single(Directory.GetFiles(Application.persistentDataPath, "*.png"));
         Host.Seconds(0.5f);

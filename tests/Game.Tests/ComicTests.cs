@@ -6,13 +6,13 @@ using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 public class ComicTests
 {
     const float Wait = 5;
     static string Scene => SceneManager.GetActiveScene().name;
     static bool Seen(int comic) => DataManager.instance.getManhuaState(comic) == DataManager.ManhuaState.r.ToString();
-    static void Click(GameObject root, string button) => root.transform.Find(button).GetComponent<Button>().onClick.Invoke();
 
     /// <summary>A comic scene: its controller (waittime set), the comic's IsLockedController and the
     /// Skip button, woken; gives the Skip button.</summary>
@@ -112,7 +112,7 @@ public class ComicTests
         DataManager.instance.setManHua(3, DataManager.ManhuaState.r);
         foreach (int comic in new[] { 2, 3 })
         {
-            Click(Gallery(), comic.ToString());
+            Press(Gallery(), comic.ToString());
             Host.Frame();
             Assert.Equal("00_SpineScene" + comic, Scene);
             if (comic == 2)
@@ -149,20 +149,20 @@ public class ComicTests
         Assert.True(Lock("2").activeSelf);
 
         // A player taps comic 2, not seen yet: the tip says so and the gallery stays.
-        Click(gallery, "2");
+        Press(gallery, "2");
         Host.Frame();
         var tips = gallery.GetComponent<TheManhuaSceneController>().mTipsLayer;
         Assert.True(tips.activeSelf);
         Assert.Equal(LocalizationManager.GetInstance.GetValue("ManhuaNotPlayed"), tips.GetComponentInChildren<Text>().text);
         Assert.Equal("00_TheManhuaScene", Scene);
 
-        Click(gallery, "btnRate");
-        Click(gallery, "btnFeedback");
+        Press(gallery, "btnRate");
+        Press(gallery, "btnFeedback");
         Assert.Equal(new[] { "http://www.studio-site.example/", "http://www.studio-site.example/" }, Host.OpenedUrls);
 
         // Back: the menu opens fresh, with its music (also after the ending, which set scenetype02).
         GameManager.instance.m_sceneType = GameManager.SceneType.scenetype02;
-        Click(gallery, "btnTop");
+        Press(gallery, "btnTop");
         Host.Frame();
         Assert.Equal("01_MenuScene", Scene);
         Assert.Equal(GameManager.SceneType.scenetype01, GameManager.instance.m_sceneType);

@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 public class HintTests
 {
@@ -27,8 +28,8 @@ public class HintTests
 
     static void AskVideo(Scenes.Shell s, int button = 1)
     {
-        ShellTests.Press(s.Cam.m_btnQuestion);
-        ShellTests.Press(s.Question.m_btnYes[button - 1]);
+        Press(s.Cam.m_btnQuestion);
+        Press(s.Question.m_btnYes[button - 1]);
     }
 
     static string[] Calls() => Host.AndroidCalls.Select(c => c.Key).ToArray();
@@ -40,14 +41,14 @@ public class HintTests
         var label = s.Cam.m_btnQuestion.GetComponentInChildren<Text>();
         Assert.Equal("1", label.text);
 
-        ShellTests.Press(s.Cam.m_btnQuestion);
+        Press(s.Cam.m_btnQuestion);
         Assert.Equal(Hint(7, 3), s.Tips.m_TipsText.text);
         Assert.Equal(2, Data.getTipsState(7));
         Assert.Equal("0", label.text);
         Assert.False(s.Question.gameObject.activeSelf);
         Assert.Empty(Calls());
 
-        ShellTests.Press(s.Cam.m_btnQuestion);
+        Press(s.Cam.m_btnQuestion);
         Assert.True(s.Question.gameObject.activeSelf);
         Assert.Equal(new[] { "request_android_infeedad" }, Calls());
         Assert.Empty(Host.Errors);
@@ -67,11 +68,11 @@ public class HintTests
         Ads.callback_video();
 
         // The first hint was bought: it shows again for free.
-        ShellTests.Press(s.Tips, "btnBack");
+        Press(s.Tips, "btnBack");
         int calls = Host.AndroidCalls.Count;
-        ShellTests.Press(s.Cam.m_btnQuestion);
+        Press(s.Cam.m_btnQuestion);
         Assert.Equal(new[] { true, true, false, false }, open());
-        ShellTests.Press(s.Question.m_btnYes[0]);
+        Press(s.Question.m_btnYes[0]);
         Assert.False(s.Question.gameObject.activeSelf);
         Assert.True(s.Tips.gameObject.activeSelf);
         Assert.Equal(Hint(7, 3), s.Tips.m_TipsText.text);
@@ -128,7 +129,7 @@ public class HintTests
         Data.setTipsState(7, 0);
         AskVideo(s);
         Ads.callback_video();
-        ShellTests.Press(s.Skip.btnOK.gameObject);
+        Press(s.Skip.btnOK.gameObject);
         Host.Frame();
         Assert.Equal(-1, Data.getTipsState(7));
         Assert.Equal(Data.strPass, Data.getLevelState(8));
@@ -140,7 +141,7 @@ public class HintTests
         Data.setTipsState(20, -1);
         AskVideo(s, 4);
         Assert.Empty(Calls().Where(c => c.Contains("video")));
-        ShellTests.Press(s.Skip.btnOK.gameObject);
+        Press(s.Skip.btnOK.gameObject);
         Host.Frame();
         Assert.Equal(Data.strNeedpass, Data.getLevelState(21));
         Assert.Equal("01_MenuScene", SceneManager.GetActiveScene().name);
@@ -171,7 +172,7 @@ public class HintTests
         Ads.request_banner();
         Ads.request_loadAD();
         Ads.request_intel_withNoTips();
-        ShellTests.Press(s.Cam.m_btnPause);
+        Press(s.Cam.m_btnPause);
         AskVideo(s, 2);
         Assert.Equal(Hint(7, 2), s.Tips.m_TipsText.text);
         Ads.request_intel();

@@ -6,6 +6,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 public class Levels01To10Tests
 {
@@ -78,60 +79,9 @@ public class Levels01To10Tests
 
     // ------------------------------------------------------------------ the player
 
-    static void PickUp(params GameObject[] items)
-    {
-        foreach (var item in items)
-        {
-            Host.Tap(item);
-            Host.Seconds(0.6f);
-        }
-    }
-
-    /// <summary>Drags the bar item with this prefix and lets go over a world point.</summary>
-    static void Drop(Scenes.Shell s, string item, Vector3 at)
-    {
-        Host.Drag(s.Items.First(i => i.name.Split('_')[0] == item), Host.ScreenPoint(at));
-        Host.Seconds(0.1f);
-    }
-
-    static void Drop(Scenes.Shell s, string item, GameObject target) => Drop(s, item, target.transform.position);
-
     /// <summary>Drags the flashlight so that its light (3 units above it) falls on a canvas point.</summary>
     static void Shine(Scenes.Shell s, float x, float y) =>
-        Drop(s, "Imageitem17Shoudiantong", s.Canvas.transform.TransformPoint(new Vector3(x, y, 0)) - new Vector3(0, 3, 0));
-
-    static void Go(Scenes.Shell s, bool left)
-    {
-        (left ? s.Cam.m_btnArrowleft : s.Cam.m_btnArrowright).GetComponent<Button>().onClick.Invoke();
-        Host.Seconds(0.6f);
-    }
-
-    /// <summary>The clear layer comes only when the sequence ends, and the next level opens.</summary>
-    static void Won(Scenes.Shell s, int level, float seconds)
-    {
-        var data = DataManager.instance;
-        Assert.False(s.Cam.m_OgameClearLayer.activeSelf);
-        Assert.Equal(data.strNeedpass, data.getLevelState(level + 1));
-        Host.Seconds(seconds);
-        Assert.True(s.Cam.m_OgameClearLayer.activeSelf);
-        Assert.Equal(data.strPass, data.getLevelState(level + 1));
-        Assert.False(s.Cam.m_OgameLoseLayer.activeSelf);
-        Scenes.NoErrors();
-    }
-
-    /// <summary>The lose layer shows and this ending's achievement, and no other, is unlocked.</summary>
-    static void Lost(Scenes.Shell s, int level, int story, float seconds)
-    {
-        Host.Seconds(seconds);
-        var data = DataManager.instance;
-        int index = int.Parse(AchieveAndLoseManager.GetInstance.GetValue(level + "_" + story));
-        Assert.True(s.Cam.m_OgameLoseLayer.activeSelf);
-        Assert.Equal(data.m_sAchievementUnLockedNew, data.getAchievementStateByIndex(index));
-        Assert.Single(data.getachievementList(), a => a.v_ste != data.m_sAchievementLocked);
-        Assert.False(s.Cam.m_OgameClearLayer.activeSelf);
-        Scenes.NoErrors();
-    }
-
+        Drop(s, "Imageitem17Shoudiantong", s.Canvas.transform.TransformPoint(new Vector3(x, y, 0)) - new Vector3(0, 3, 0), 0.1f);
 
     // ------------------------------------------------------------------ the levels' scenes
 
@@ -286,7 +236,7 @@ public class Levels01To10Tests
         foreach (var battery in new[] { "Imageitem18Dianchi", "Imageitem18Dianchi02" })
         {
             PickUp(P(s, battery));
-            Drop(s, battery, P(s, "Imageitem17Shoudiantong"));
+            Drop(s, battery, P(s, "Imageitem17Shoudiantong"), 0.1f);
         }
         PickUp(P(s, "Imageitem17Shoudiantong"));
     }
@@ -321,7 +271,7 @@ public class Levels01To10Tests
         var s = Day02();
         Host.Seconds(5.1f);
         PickUp(P(s, "Imageitem07doumaobang"));
-        Drop(s, "Imageitem07doumaobang", P(s, "OBJCat"));
+        Drop(s, "Imageitem07doumaobang", P(s, "OBJCat"), 0.1f);
         Host.Seconds(4.1f);
         Host.Tap(P(s, "OBJCat"));
         Won(s, 2, 1.1f);
@@ -332,8 +282,8 @@ public class Levels01To10Tests
     {
         var s = Day03();
         PickUp(P(s, "Imageitem05Zhentou02"), P(s, "Imageitem07doumaobang"));
-        Drop(s, "Imageitem05Zhentou02", P(s, "OBJempty"));
-        Drop(s, "Imageitem07doumaobang", P(s, "OBJCat"));
+        Drop(s, "Imageitem05Zhentou02", P(s, "OBJempty"), 0.1f);
+        Drop(s, "Imageitem07doumaobang", P(s, "OBJCat"), 0.1f);
         Host.Seconds(7.1f);
         Host.Tap(P(s, "OBJCat"));
         Won(s, 3, 1.1f);
@@ -344,12 +294,12 @@ public class Levels01To10Tests
     {
         var s = Day04();
         PickUp(P(s, "Imageitem09IceMaoLiang"));
-        Drop(s, "Imageitem09IceMaoLiang", P(s, "OBJWeibolu"));
+        Drop(s, "Imageitem09IceMaoLiang", P(s, "OBJWeibolu"), 0.1f);
         Host.Seconds(2.1f);
         for (int i = 0; i < 4; i++) Host.Tap(P(s, "OBJclock"));
         Host.Tap(P(s, "OBJWeibolu"));
         Host.Seconds(2.8f);
-        Drop(s, "Imageitem08Maoliang", P(s, "OBJCat"));
+        Drop(s, "Imageitem08Maoliang", P(s, "OBJCat"), 0.1f);
         Won(s, 4, 2.2f);
     }
 
@@ -358,9 +308,9 @@ public class Levels01To10Tests
     {
         var s = Day05();
         PickUp(P(s, "Imageitem11Zhituan"), P(s, "Imageitem12book"));
-        Drop(s, "Imageitem11Zhituan", P(s, "OBJempty"));
+        Drop(s, "Imageitem11Zhituan", P(s, "OBJempty"), 0.1f);
         Host.Seconds(1f);
-        Drop(s, "Imageitem12book", P(s, "OBJActorGirl"));
+        Drop(s, "Imageitem12book", P(s, "OBJActorGirl"), 0.1f);
         Won(s, 5, 5.1f);
     }
 
@@ -371,9 +321,9 @@ public class Levels01To10Tests
         Host.Tap(P(s, "OBJguandao02"));
         Host.Tap(P(s, "OBJguandao04"));
         PickUp(P(s, "Imageitem28Muban"), P(s, "Imageitem05Zhentou02"), P(s, "Imageitem07doumaobang"));
-        Drop(s, "Imageitem28Muban", P(s, "OBJguandao01"));
-        Drop(s, "Imageitem05Zhentou02", P(s, "OBJempty02"));
-        Drop(s, "Imageitem07doumaobang", P(s, "OBJCat"));
+        Drop(s, "Imageitem28Muban", P(s, "OBJguandao01"), 0.1f);
+        Drop(s, "Imageitem05Zhentou02", P(s, "OBJempty02"), 0.1f);
+        Drop(s, "Imageitem07doumaobang", P(s, "OBJCat"), 0.1f);
         Host.Seconds(3.4f);
         Host.Tap(P(s, "OBJCat"));
         Won(s, 6, 3.1f);
@@ -384,19 +334,19 @@ public class Levels01To10Tests
     {
         var s = Day07();
         PickUp(P(s, "Imageitem30Jiaodai"), P(s, "Imageitem13Saozhou"));
-        Go(s, left: true);
-        Drop(s, "Imageitem30Jiaodai", P(s, "OBJdashu"));
+        Go(s.Cam.m_btnArrowleft);
+        Drop(s, "Imageitem30Jiaodai", P(s, "OBJdashu"), 0.1f);
         Host.Seconds(0.5f);
         PickUp(P(s, "Imageitem31Xiangzibox"));
-        Go(s, left: false);
-        Go(s, left: false);
-        Drop(s, "Imageitem31Xiangzibox", P(s, "OBJempty"));
+        Go(s.Cam.m_btnArrowright);
+        Go(s.Cam.m_btnArrowright);
+        Drop(s, "Imageitem31Xiangzibox", P(s, "OBJempty"), 0.1f);
         // The girl climbs the box to the switch item, which goes to the bar.
         Host.Tap(P(s, "Imageitem32Dianjikaiguan"));
         Host.Seconds(2.2f);
-        Drop(s, "Imageitem32Dianjikaiguan", P(s, "OBJFadianji"));
-        Go(s, left: true);
-        Drop(s, "Imageitem13Saozhou", P(s, "OBJWater"));
+        Drop(s, "Imageitem32Dianjikaiguan", P(s, "OBJFadianji"), 0.1f);
+        Go(s.Cam.m_btnArrowleft);
+        Drop(s, "Imageitem13Saozhou", P(s, "OBJWater"), 0.1f);
         Host.Seconds(3.1f);
         Host.Tap(P(s, "OBJCat"));
         Won(s, 7, 3f);
@@ -407,7 +357,7 @@ public class Levels01To10Tests
     {
         var s = Day08();
         PickUp(P(s, "Imageitem16Chuizi"), P(s, "Imageitem17Shoudiantong"));
-        Drop(s, "Imageitem16Chuizi", P(s, "OBJLiefeng"));
+        Drop(s, "Imageitem16Chuizi", P(s, "OBJLiefeng"), 0.1f);
         Host.Seconds(0.7f);
         Host.Tap(P(s, "OBJkaiguan"));
         Host.Seconds(0.4f);
@@ -420,16 +370,16 @@ public class Levels01To10Tests
     {
         var s = Day09();
         LoadTheFlashlight(s);
-        Go(s, left: true);
+        Go(s.Cam.m_btnArrowleft);
         Shine(s, 58.07f, -94.31f);
         Host.Seconds(2.1f);
-        Go(s, left: false);
+        Go(s.Cam.m_btnArrowright);
         Shine(s, 10, -6);
         Host.Seconds(2.1f);
-        Go(s, left: false);
+        Go(s.Cam.m_btnArrowright);
         Shine(s, -84.22f, -34.91f);
         Host.Seconds(2.1f);
-        Go(s, left: true);
+        Go(s.Cam.m_btnArrowleft);
         Shine(s, -47, 20);
         Won(s, 9, 1.1f);
     }
@@ -441,15 +391,15 @@ public class Levels01To10Tests
         PickUp(P(s, "Imageitem20yaokongqi"));
         for (int channel = 1; channel <= 3; channel++)
         {
-            Drop(s, "Imageitem20yaokongqi", P(s, "OBJdianshiji"));
+            Drop(s, "Imageitem20yaokongqi", P(s, "OBJdianshiji"), 0.1f);
             Host.Seconds(0.6f);
         }
         PickUp(P(s, "Imageitem14Arrow"));
-        Drop(s, "Imageitem14Arrow", P(s, "OBJempty"));
+        Drop(s, "Imageitem14Arrow", P(s, "OBJempty"), 0.1f);
         Assert.Equal(-114.4f, s.Cam.m_btnArrowleft.transform.localPosition.x);
         PickUp(P(s, "Imageitem07doumaobang"));
-        Go(s, left: true);
-        Drop(s, "Imageitem07doumaobang", P(s, "OBJCat"));
+        Go(s.Cam.m_btnArrowleft);
+        Drop(s, "Imageitem07doumaobang", P(s, "OBJCat"), 0.1f);
         Won(s, 10, 3.2f);
     }
 
@@ -475,14 +425,14 @@ public class Levels01To10Tests
                 // Scissors on the bandaged man.
                 s = level == 2 ? Day02() : Day03();
                 PickUp(P(s, "Imageitem06Jiandao"));
-                Drop(s, "Imageitem06Jiandao", P(s, "OBJdashu"));
+                Drop(s, "Imageitem06Jiandao", P(s, "OBJdashu"), 0.1f);
                 Lost(s, level, level == 2 ? 1 : 4, 2.6f);
                 break;
             case 4:
                 // Five clock turns burn the food.
                 s = Day04();
                 PickUp(P(s, "Imageitem09IceMaoLiang"));
-                Drop(s, "Imageitem09IceMaoLiang", P(s, "OBJWeibolu"));
+                Drop(s, "Imageitem09IceMaoLiang", P(s, "OBJWeibolu"), 0.1f);
                 Host.Seconds(2.1f);
                 for (int i = 0; i < 5; i++) Host.Tap(P(s, "OBJclock"));
                 Host.Tap(P(s, "OBJWeibolu"));
@@ -512,7 +462,7 @@ public class Levels01To10Tests
             case 9:
                 s = Day09();
                 LoadTheFlashlight(s);
-                Go(s, left: true);
+                Go(s.Cam.m_btnArrowleft);
                 Shine(s, -63.74f, 24.56f);
                 Lost(s, 9, 1, 0.1f);
                 break;
@@ -520,7 +470,7 @@ public class Levels01To10Tests
                 // The teaser on the bandaged man.
                 s = Day10();
                 PickUp(P(s, "Imageitem07doumaobang"));
-                Drop(s, "Imageitem07doumaobang", P(s, "OBJdashu"));
+                Drop(s, "Imageitem07doumaobang", P(s, "OBJdashu"), 0.1f);
                 Lost(s, 10, 1, 1.6f);
                 break;
         }

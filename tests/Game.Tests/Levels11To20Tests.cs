@@ -6,6 +6,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 public class Levels11To20Tests
 {
@@ -30,24 +31,6 @@ public class Levels11To20Tests
         return go;
     }
 
-    static void PickUp(params GameObject[] items)
-    {
-        foreach (var item in items)
-        {
-            Host.Tap(item);
-            Host.Seconds(0.6f);
-        }
-    }
-
-    /// <summary>Drags the bar item of that kind onto the target (or a world point).</summary>
-    static void Drop(Scenes.Shell s, string kind, GameObject target) => Drop(s, kind, target.transform.position);
-
-    static void Drop(Scenes.Shell s, string kind, Vector3 at)
-    {
-        var icon = s.Items.First(i => i.name.Split('_')[0] == kind);
-        Host.Drag(icon, Host.ScreenPoint(at));
-    }
-
     /// <summary>A fresh world and the level's scene "DayNN": the shell, the level root with its
     /// controller, and what fill adds; gives the controller.</summary>
     static T Level<T>(int level, out Scenes.Shell shell, Action<Scenes.Shell, T> fill) where T : Component
@@ -58,37 +41,12 @@ public class Levels11To20Tests
     }
 
 
-    static void AssertCleared(Scenes.Shell s, int level)
-    {
-        var data = DataManager.instance;
-        Assert.True(s.Cam.m_OgameClearLayer.activeSelf);
-        Assert.False(s.Cam.m_OgameLoseLayer.activeSelf);
-        Assert.Equal(level == 20 ? data.strNeedpass : data.strPass, data.getLevelState(level + 1));
-        Scenes.NoErrors();
-    }
-
-    static void AssertLost(Scenes.Shell s, int level, int story)
-    {
-        var data = DataManager.instance;
-        int index = int.Parse(AchieveAndLoseManager.GetInstance.GetValue(level + "_" + story));
-        Assert.True(s.Cam.m_OgameLoseLayer.activeSelf, level + "_" + story);
-        Assert.False(s.Cam.m_OgameClearLayer.activeSelf);
-        Assert.Equal(data.m_sAchievementUnLockedNew, data.getAchievementStateByIndex(index));
-        Scenes.NoErrors();
-    }
-
     static GameObject Obj(Scenes.Shell s, string name) => s.Day.transform.Find(name).gameObject;
 
     static GameObject Hidden(GameObject go)
     {
         go.SetActive(false);
         return go;
-    }
-
-    static void Arrow(GameObject button)
-    {
-        button.GetComponent<Button>().onClick.Invoke();
-        Host.Seconds(0.6f);
     }
 
     // ------------------------------------------------------------------ the levels' scenes
@@ -312,7 +270,7 @@ public class Levels11To20Tests
         PickUp(day.m_Item19mogu03);
         Drop(s, "Imageitem19mogu03", day.m_OActorGirl);
         Host.Seconds(1.6f);
-        AssertCleared(s, 11);
+        Won(s, 11);
     }
 
     [Fact]
@@ -325,7 +283,7 @@ public class Levels11To20Tests
         Host.Seconds(2.2f);
         Host.Tap(day.m_OCat);
         Host.Seconds(1.1f);
-        AssertCleared(s, 12);
+        Won(s, 12);
     }
 
     [Fact]
@@ -336,7 +294,7 @@ public class Levels11To20Tests
         Host.Seconds(5);
         Host.Tap(day.m_maozi01);
         Host.Seconds(1.1f);
-        AssertCleared(s, 13);
+        Won(s, 13);
     }
 
     [Fact]
@@ -349,13 +307,13 @@ public class Levels11To20Tests
         Drop(s, "Imageitem11Zhituan02", new Vector3(-3, -7));
         Host.Seconds(1.3f);
         // The third ball counts only far to the left, in the left scene.
-        Arrow(s.Cam.m_btnArrowleft);
+        Go(s.Cam.m_btnArrowleft);
         Drop(s, "Imageitem11Zhituan03", new Vector3(-12, -7));
         Host.Seconds(1.3f);
-        Arrow(s.Cam.m_btnArrowright);
+        Go(s.Cam.m_btnArrowright);
         Host.Tap(day.m_OCat);
         Host.Seconds(4.2f);
-        AssertCleared(s, 14);
+        Won(s, 14);
     }
 
     [Fact]
@@ -368,7 +326,7 @@ public class Levels11To20Tests
         PickUp(day.m_maomao);
         Drop(s, "Imageitem24maomao", day.m_Odog);
         Host.Seconds(8.2f);
-        AssertCleared(s, 15);
+        Won(s, 15);
     }
 
     [Fact]
@@ -387,13 +345,13 @@ public class Levels11To20Tests
         {
             click.Stop();
             for (int turns = 0; turns < 10 && !click.isPlaying; turns++)
-                dial.GetComponent<Button>().onClick.Invoke();
+                Press(dial);
         }
-        layer.m_btnOk.GetComponent<Button>().onClick.Invoke();
+        Press(layer.m_btnOk);
         Host.Seconds(0.3f);
         Host.Tap(day.m_OCat);
         Host.Seconds(2.2f);
-        AssertCleared(s, 16);
+        Won(s, 16);
     }
 
     [Fact]
@@ -406,7 +364,7 @@ public class Levels11To20Tests
         // The switch now sits on the bomb; a tap turns it off.
         Host.Tap(day.m_zhadan.transform.GetChild(0).gameObject);
         Host.Seconds(3.1f);
-        AssertCleared(s, 17);
+        Won(s, 17);
     }
 
     [Fact]
@@ -427,7 +385,7 @@ public class Levels11To20Tests
         Host.Seconds(2.8f);
         Host.Tap(day.m_OCat);
         Host.Seconds(4.2f);
-        AssertCleared(s, 18);
+        Won(s, 18);
     }
 
     [Fact]
@@ -437,14 +395,14 @@ public class Levels11To20Tests
         PickUp(Obj(s, "Imageitem27cloth02"), Obj(s, "Imageitem18Dianchi"));
         Drop(s, "Imageitem27cloth02", day.m_ODashu);
         Host.Seconds(0.9f);
-        AssertLost(s, 19, 2);
+        Lost(s, 19, 2);
         Assert.True(day.m_BtnClose.activeSelf);
-        day.m_BtnClose.GetComponent<Button>().onClick.Invoke();
+        Press(day.m_BtnClose);
         Drop(s, "Imageitem18Dianchi", day.m_ODashu);
         Host.Seconds(5.7f);
         Host.Tap(day.m_OCat);
         Host.Seconds(3.2f);
-        AssertCleared(s, 19);
+        Won(s, 19);
     }
 
     [Fact]
@@ -457,11 +415,11 @@ public class Levels11To20Tests
         PickUp(day.m_arrow);
         Drop(s, "Imageitem14Arrow", Obj(s, "OBJempty"));
         Host.Frame();
-        Arrow(s.Cam.m_btnArrowleft);
+        Go(s.Cam.m_btnArrowleft);
         Host.Tap(day.m_guizi03);
         Host.Seconds(0.2f);
         PickUp(day.m_xiannvbang);
-        Arrow(s.Cam.m_btnArrowright);
+        Go(s.Cam.m_btnArrowright);
         Drop(s, "Imageitem41xiannvbang", Obj(s, "OBJdashu"));
         Host.Seconds(1.9f);
         Host.Tap(day.m_maozi00);
@@ -469,9 +427,9 @@ public class Levels11To20Tests
         Host.Tap(day.m_OCat);
         Host.Seconds(1.1f);
         // The first chapter ends here: level 21 stays locked and Next leads back to the menu.
-        AssertCleared(s, 20);
+        Won(s, 20);
         Host.Seconds(0.5f);
-        s.Cam.m_OgameClearLayer.transform.Find("scene/btnNext").GetComponent<Button>().onClick.Invoke();
+        Press(s.Cam.m_OgameClearLayer.transform.Find("scene/btnNext"));
         Host.Frame();
         Assert.Equal("01_MenuScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
@@ -484,59 +442,59 @@ public class Levels11To20Tests
         var d11 = Day11(out var s);
         Host.Tap(d11.m_OCat);
         Host.Seconds(1.6f);
-        AssertLost(s, 11, 4);
+        Lost(s, 11, 4);
 
         UnityEngine.Random.InitState(12);
         Day12(out s);
         SpinThenSet(s, LineItemController.ItemContent.itemBomb);
         Host.Seconds(2.1f);
-        AssertLost(s, 12, 1);
+        Lost(s, 12, 1);
 
         var d13 = Day13(out s);
         Host.Seconds(5);
         Host.Tap(d13.m_maozi02);
         Host.Seconds(1.1f);
-        AssertLost(s, 13, 1);
+        Lost(s, 13, 1);
 
         var d14 = Day14(out s);
         Host.Tap(d14.m_shizi);
         Host.Seconds(2.6f);
-        AssertLost(s, 14, 2);
+        Lost(s, 14, 2);
 
         var d15 = Day15(out s);
         PickUp(Obj(s, "Imageitem22gutou"));
         Drop(s, "Imageitem22gutou", d15.m_Odog);
         Host.Seconds(3.6f);
-        AssertLost(s, 15, 1);
+        Lost(s, 15, 1);
 
         var d16 = Day16(out s);
         PickUp(Obj(s, "Imageitem16Chuizi"));
         Drop(s, "Imageitem16Chuizi", d16.m_baoxianxiang);
         Host.Seconds(1.7f);
-        AssertLost(s, 16, 1);
+        Lost(s, 16, 1);
 
         var d17 = Day17(out s);
         PickUp(Obj(s, "Imageitem06Jiandao"));
         Drop(s, "Imageitem06Jiandao", d17.m_red);
         Host.Seconds(2.9f);
-        AssertLost(s, 17, 1);
+        Lost(s, 17, 1);
 
         var d18 = Day18(out s);
         Host.Tap(d18.m_shizi);
         Host.Seconds(2.6f);
-        AssertLost(s, 18, 3);
+        Lost(s, 18, 3);
 
         var d19 = Day19(out s);
         PickUp(Obj(s, "Imageitem27cloth01"));
         Drop(s, "Imageitem27cloth01", d19.m_ODashu);
         Host.Seconds(0.9f);
-        AssertLost(s, 19, 3);
+        Lost(s, 19, 3);
         Assert.False(d19.m_BtnClose.activeSelf);
 
         Day20(out s);
         PickUp(Obj(s, "Imageitem27cloth02"));
         Drop(s, "Imageitem27cloth02", Obj(s, "OBJdashu"));
         Host.Seconds(1.9f);
-        AssertLost(s, 20, 1);
+        Lost(s, 20, 1);
     }
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 public class Levels21To30Tests
 {
@@ -304,40 +305,12 @@ public class Levels21To30Tests
     void Tap(string path) => Host.Tap(O(path));
 
     /// <summary>Taps an item and waits while it flies into the bar.</summary>
-    void Pick(string path)
-    {
-        Tap(path);
-        Host.Seconds(0.6f);
-    }
+    void Pick(string path) => PickUp(O(path));
 
+    /// <summary>Drags the bar item with this prefix onto the target.</summary>
     void Drop(string item, string target) => Drop(item, O(target));
 
-    /// <summary>Drags the bar item with this prefix onto the target, where it is seen now.</summary>
-    void Drop(string item, GameObject target) =>
-        Host.Drag(s.Items.First(i => i.name.Split('_')[0] == item), Host.ScreenPoint(target.transform.position));
-
-    static void Click(GameObject button, int times = 1)
-    {
-        for (int i = 0; i < times; i++) button.GetComponent<Button>().onClick.Invoke();
-    }
-
-    /// <summary>A camera arrow, and the half second the camera takes.</summary>
-    void Go(GameObject arrow)
-    {
-        Click(arrow);
-        Host.Seconds(0.6f);
-    }
-
-
-    void Won(int level, float seconds)
-    {
-        Assert.False(s.Cam.m_OgameClearLayer.activeSelf);
-        Host.Seconds(seconds);
-        Assert.True(s.Cam.m_OgameClearLayer.activeSelf);
-        Assert.False(s.Cam.m_OgameLoseLayer.activeSelf);
-        Assert.Equal(DataManager.instance.strPass, DataManager.instance.getLevelState(level + 1));
-        Scenes.NoErrors();
-    }
+    void Drop(string item, GameObject target) => Scenes.Drop(s, item, target);
 
     // ------------------------------------------------------------------ the wins
 
@@ -356,7 +329,7 @@ public class Levels21To30Tests
         Pick("Imageitem33key");
         Go(s.Cam.m_btnArrowright);
         Drop("Imageitem33key", "OBJlocker");
-        Won(21, 2.5f);
+        Won(s, 21, 2.5f);
     }
 
     [Fact]
@@ -364,7 +337,7 @@ public class Levels21To30Tests
     {
         Start(22);
         Tap("OBJCat");
-        Won(22, 5.1f);
+        Won(s, 22, 5.1f);
     }
 
     [Fact]
@@ -382,7 +355,7 @@ public class Levels21To30Tests
         Drop("Imageitem16Chuizi", "OBJLiefeng");
         Host.Seconds(0.8f);
         Tap("OBJCat");
-        Won(23, 3.3f);
+        Won(s, 23, 3.3f);
     }
 
     [Fact]
@@ -397,7 +370,7 @@ public class Levels21To30Tests
         Host.Seconds(3.5f);
         Pick("Imageitem33key");
         Drop("Imageitem33key", "OBJlongzi02");
-        Won(24, 1.6f);
+        Won(s, 24, 1.6f);
     }
 
     [Fact]
@@ -409,7 +382,7 @@ public class Levels21To30Tests
         Drop("Imageitem42lansepengtuliao", "OBJdogdemu");
         Host.Seconds(1.7f);
         Drop("Imageitem34CiTieBlue", "OBJActorGirl");
-        Won(25, 5.2f);
+        Won(s, 25, 5.2f);
     }
 
     [Fact]
@@ -424,7 +397,7 @@ public class Levels21To30Tests
         // The scalpel cuts for 0.8 s, then the slice flies into the bar.
         Host.Seconds(1.4f);
         Drop("Imageitem44qiepianmogu", "OBJShiguanjia");
-        Won(26, 1.9f);
+        Won(s, 26, 1.9f);
     }
 
     [Fact]
@@ -442,7 +415,7 @@ public class Levels21To30Tests
             Pick(balloon);
         foreach (var balloon in new[] { "Imageitem46qiqiu01", "Imageitem46qiqiu02", "Imageitem46qiqiu03" })
             Drop(balloon, "OBJdashu");
-        Won(27, 5.2f);
+        Won(s, 27, 5.2f);
     }
 
     [Fact]
@@ -460,7 +433,7 @@ public class Levels21To30Tests
         Drop("Imageitem49baimao", "OBJdashu");
         Drop("Imageitem05Zhentou02", "OBJempty");
         Drop("Imageitem47aixin", "OBJCat");
-        Won(28, 4.2f);
+        Won(s, 28, 4.2f);
     }
 
     [Fact]
@@ -470,9 +443,9 @@ public class Levels21To30Tests
         Tap("OBJBaoxiangui");
         var panel = s.Day.GetComponent<Day29Controller>().m_baoxianguiLayer.GetComponent<baoxianguiLayerController>();
         Assert.True(panel.gameObject.activeSelf);
-        Click(panel.m_btnItem02, 2);
-        Click(panel.m_btnItem03, 5);
-        Click(panel.m_btnOk);
+        Press(panel.m_btnItem02, 2);
+        Press(panel.m_btnItem03, 5);
+        Press(panel.m_btnOk);
         Host.Seconds(0.3f);
         Pick("Imageitem48feibiao");
         Pick("Imageitem46qiqiu04");
@@ -481,7 +454,7 @@ public class Levels21To30Tests
         Drop("Imageitem48feibiao", "OBJCat/qiqiugroup");
         Host.Seconds(0.7f);
         Drop("Imageitem48feibiao", "OBJCat/qiqiugroup");
-        Won(29, 5.2f);
+        Won(s, 29, 5.2f);
     }
 
     [Fact]
@@ -506,7 +479,7 @@ public class Levels21To30Tests
         var tv = c.m_OBJTV.GetComponent<OBJTVcontroller>();
         Assert.Equal(new[] { 0f, 1f, 0f }, new[] { tv.content01, tv.content02, tv.content03 }.Select(p => p.GetComponent<tk2dSprite>().color.a));
         Drop("Imageitem43shoushudao", c.m_OonTheTableBox);
-        Won(30, 2.6f);
+        Won(s, 30, 2.6f);
     }
 
     // ------------------------------------------------------------------ the losses
@@ -560,13 +533,7 @@ public class Levels21To30Tests
                 Tap("Imageitem31Xiangzibox");
                 break;
         }
-        Host.Seconds(4);
-        Assert.True(s.Cam.m_OgameLoseLayer.activeSelf);
-        Assert.False(s.Cam.m_OgameClearLayer.activeSelf);
-        var data = DataManager.instance;
-        int index = int.Parse(AchieveAndLoseManager.GetInstance.GetValue(level + "_" + story));
-        Assert.Equal(data.m_sAchievementUnLockedNew, data.getAchievementStateByIndex(index));
-        Assert.Equal(data.strNeedpass, data.getLevelState(level + 1));
-        Scenes.NoErrors();
+        Lost(s, level, story, 4);
+        Assert.Equal(DataManager.instance.strNeedpass, DataManager.instance.getLevelState(level + 1));
     }
 }

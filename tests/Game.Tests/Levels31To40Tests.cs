@@ -4,10 +4,10 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using Levels31To40;
+using static Scenes;
 
 namespace Levels31To40
 {
@@ -282,53 +282,12 @@ public class Levels31To40Tests
     }
 
     /// <summary>Taps a collectable and waits for it to fly into the bar.</summary>
-    static void Pick(string name)
-    {
-        Tap(name);
-        Host.Seconds(0.6f);
-    }
+    static void Pick(string name) => PickUp(O(name));
 
-    /// <summary>Drags the bar item of that prefix onto a world point and waits.</summary>
-    void Drop(string prefix, Vector3 at, float wait)
-    {
-        Host.Drag(s.Items.First(i => i.name.StartsWith(prefix + "_")), Host.ScreenPoint(at));
-        Host.Seconds(wait);
-    }
+    /// <summary>Drags the bar item of that prefix onto a world point (or a target) and waits.</summary>
+    void Drop(string prefix, Vector3 at, float wait) => Scenes.Drop(s, prefix, at, wait);
 
     void Drop(string prefix, string target, float wait) => Drop(prefix, O(target).transform.position, wait);
-
-    static void Press(GameObject panel, string button, int times = 1)
-    {
-        for (int i = 0; i < times; i++) panel.transform.Find(button).GetComponent<Button>().onClick.Invoke();
-    }
-
-
-    /// <summary>The clear layer shows, the next level opens and Next goes on to its intro card
-    /// (level 40, the end of chapter two, goes back to the menu).</summary>
-    void Won(int level)
-    {
-        var data = DataManager.instance;
-        Assert.True(s.Cam.m_OgameClearLayer.activeSelf);
-        Assert.False(s.Cam.m_OgameLoseLayer.activeSelf);
-        if (level < 40) Assert.Equal(data.strPass, data.getLevelState(level + 1));
-        Host.Seconds(0.5f);
-        s.Cam.m_OgameClearLayer.transform.Find("scene/btnNext").GetComponent<Button>().onClick.Invoke();
-        Host.Frame();
-        Assert.Equal(level < 40 ? "01_WhichDayStartScene" : "01_MenuScene", SceneManager.GetActiveScene().name);
-        Assert.Equal(Math.Min(level + 1, 40), GameManager.instance.m_selectedLevel);
-        Scenes.NoErrors();
-    }
-
-    /// <summary>The lose layer shows and this ending's achievement is unlocked as new.</summary>
-    void Lost(int level, int story)
-    {
-        var data = DataManager.instance;
-        Assert.True(s.Cam.m_OgameLoseLayer.activeSelf);
-        Assert.False(s.Cam.m_OgameClearLayer.activeSelf);
-        int index = int.Parse(AchieveAndLoseManager.GetInstance.GetValue(level + "_" + story));
-        Assert.Equal(data.m_sAchievementUnLockedNew, data.getAchievementStateByIndex(index));
-        Scenes.NoErrors();
-    }
 
     // ---------------------------------------------------------------- wins
 
@@ -343,7 +302,7 @@ public class Levels31To40Tests
         // The empty bowl goes onto the hatched fish, where the bubbles put the egg.
         Drop("Imageitem53maoliangEmpty", new Vector3(2.1f, -0.59f, 0), 1.6f);
         Drop("Imageitem54maoliangWater", "OBJempty", 2.7f);
-        Won(31);
+        Won(s, 31);
     }
 
     [Fact]
@@ -357,7 +316,7 @@ public class Levels31To40Tests
         Drop("Imageitem56xiangbo", "OBJCat", 0.1f);
         Drop("Imageitem40pengtou", "OBJCat", 3.2f);
         Drop("Imageitem55fengtong", "OBJCat", 4.7f);
-        Won(32);
+        Won(s, 32);
     }
 
     [Fact]
@@ -368,7 +327,7 @@ public class Levels31To40Tests
         Assert.False(O("yuanquan"));
         for (int i = 1; i <= 3; i++) Drop("Imageitem57chacha0" + i, "Imageitemzaoxing0" + i, 0.1f);
         Host.Seconds(1.5f);
-        Won(33);
+        Won(s, 33);
     }
 
     [Fact]
@@ -379,7 +338,7 @@ public class Levels31To40Tests
         Pick("Imageitem34CiTieBlue");
         Drop("Imageitem34CiTieBlue", "Imageitem33key", 3.2f);
         Drop("Imageitem33key", "OBJlocker", 2.5f);
-        Won(34);
+        Won(s, 34);
     }
 
     [Fact]
@@ -394,7 +353,7 @@ public class Levels31To40Tests
         Tap("OBJbingxiang");
         Host.Seconds(2.7f);
         Drop("Imageitem54maoliangWater", "Imageitem50PickedUpCat", 2.2f);
-        Won(35);
+        Won(s, 35);
     }
 
     [Fact]
@@ -407,7 +366,7 @@ public class Levels31To40Tests
         Press(panel, "btnItem03");
         Press(panel, "btnOk");
         Host.Seconds(1.6f);
-        Won(36);
+        Won(s, 36);
     }
 
     [Fact]
@@ -422,7 +381,7 @@ public class Levels31To40Tests
         // The hot key lies in the microwave beside the ice key's shell; the glove goes on the key.
         Drop("Imageitem60shoutao", O("Imageitem33key").transform.position - new Vector3(1.2f, 0, 0), 0.6f);
         Drop("Imageitem33key", "OBJlocker", 2.5f);
-        Won(37);
+        Won(s, 37);
     }
 
     [Fact]
@@ -433,7 +392,7 @@ public class Levels31To40Tests
         Host.Seconds(13.1f);
         Pick("Imageitem46qiqiu02");
         Drop("Imageitem46qiqiu02", "Imageitem49baimao", 2.7f);
-        Won(38);
+        Won(s, 38);
     }
 
     [Fact]
@@ -451,7 +410,7 @@ public class Levels31To40Tests
         Drop("Imageitem16Chuizi", "OBJLiefeng", 0.8f);
         Pick("Imageitem39maoliangbag");
         Drop("Imageitem39maoliangbag", new Vector3(2, 1.4f, 0), 3.6f);
-        Won(38);
+        Won(s, 38);
     }
 
     [Fact]
@@ -462,7 +421,7 @@ public class Levels31To40Tests
         Drop("Imageitem30Jiaodai", "OBJdashu", 0.1f);
         Pick("Imageitem31Xiangzibox");
         Drop("Imageitem31Xiangzibox", "OBJempty", 5.2f);
-        Won(39);
+        Won(s, 39);
     }
 
     [Fact]
@@ -475,7 +434,7 @@ public class Levels31To40Tests
         Press(panel, "btnOk");
         Host.Seconds(0.8f);
         Drop("Imageitem58money02", "OBJdashu", 2.1f);
-        Won(40);
+        Won(s, 40);
     }
 
     // ---------------------------------------------------------------- losses
@@ -487,28 +446,28 @@ public class Levels31To40Tests
         Play(31, Day31);
         Pick("Imageitem08Maoliang");
         Drop("Imageitem08Maoliang", "OBJempty", 2.6f);
-        Lost(31, 1);
+        Lost(s, 31, 1);
 
         Play(32, Day32);
         Tap("OBJdogdemu");
         Host.Seconds(1.2f);
-        Lost(32, 1);
+        Lost(s, 32, 1);
 
         Play(33, Day33);
         Pick("Imageitem42lansepengtuliao");
         Drop("Imageitem42lansepengtuliao", "OBJCat", 2.2f);
-        Lost(33, 1);
+        Lost(s, 33, 1);
 
         // The key touched by hand calls the police.
         Play(34, Day34);
         Tap("Imageitem33key");
         Host.Seconds(3.2f);
-        Lost(34, 1);
+        Lost(s, 34, 1);
 
         Play(35, Day35);
         Pick("Imageitem41xiannvbang");
         Drop("Imageitem41xiannvbang", "Imageitem50PickedUpCat", 1.6f);
-        Lost(35, 1);
+        Lost(s, 35, 1);
 
         // A sixth tick overheats the microwave.
         Play(37, Day37);
@@ -516,7 +475,7 @@ public class Levels31To40Tests
         Drop("Imageitem51Icekey", "OBJWeibolu", 2.1f);
         Tap("OBJclock", 6);
         Host.Seconds(1.1f);
-        Lost(37, 2);
+        Lost(s, 37, 2);
 
         // Food on the table brings the dog back to eat it.
         Play(38, Day38new);
@@ -524,16 +483,16 @@ public class Levels31To40Tests
         Drop("Imageitem22gutou", "OBJdog", 2.7f);
         Pick("Imageitem08Maoliang");
         Drop("Imageitem08Maoliang", "OBJzhuozi", 4.1f);
-        Lost(38, 1);
+        Lost(s, 38, 1);
 
         Play(39, Day39);
         Tap("OBJdashu");
         Host.Seconds(2.6f);
-        Lost(39, 1);
+        Lost(s, 39, 1);
 
         Play(40, Day40);
         Pick("Imageitem16Chuizi");
         Drop("Imageitem16Chuizi", "OBJdashu", 2.1f);
-        Lost(40, 4);
+        Lost(s, 40, 4);
     }
 }

@@ -6,12 +6,12 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 public class MenuTests
 {
     static float X(GameObject go) => go.transform.position.x;
     static string Scene => SceneManager.GetActiveScene().name;
-    static void Tap(Component button) => button.GetComponent<Button>().onClick.Invoke();
 
     [Fact]
     public void MenuStartsRefreshedAndEachSlideBlocksInputUntilItEnds()
@@ -109,18 +109,18 @@ public class MenuTests
 
         // A locked level ignores taps.
         s.OpenChapter(1);
-        Tap(locked);
-        Tap(locked);
+        Press(locked);
+        Press(locked);
         Host.Frame();
         Assert.Equal(s.Level(3).transform.position, s.Marker.transform.position);
         Assert.Equal("01_MenuScene", Scene);
 
-        Tap(open);
+        Press(open);
         Host.Frame();
         Assert.Equal(open.transform.position, s.Marker.transform.position);
         Assert.Equal("tip2", picture.sprite.name);
         Assert.Equal("01_MenuScene", Scene);
-        Tap(open);
+        Press(open);
         Host.Frame();
         Assert.Equal("01_WhichDayStartScene", Scene);
         Assert.Equal(2, GameManager.instance.m_selectedLevel);
@@ -136,7 +136,7 @@ public class MenuTests
         var s = MenuScene.Load();
         // Level 21 is the highest open level, so the marker is there already and one tap starts it.
         s.OpenChapter(2);
-        Tap(s.Level(21));
+        Press(s.Level(21));
         Host.Frame();
         Assert.Equal("00_SpineScene2", Scene);
         Assert.Equal(21, GameManager.instance.m_selectedLevel);
@@ -144,8 +144,8 @@ public class MenuTests
 
         s = MenuScene.Load();
         s.OpenChapter(1);
-        Tap(s.Level(1));
-        Tap(s.Level(1));
+        Press(s.Level(1));
+        Press(s.Level(1));
         Host.Frame();
         Assert.Equal("00_SpineScene1", Scene);
         Assert.Empty(Host.Errors);

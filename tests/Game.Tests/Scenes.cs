@@ -3,6 +3,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using Xunit;
 
 public static class Scenes
 {
@@ -25,7 +26,7 @@ public static class Scenes
 
     /// <summary>No script threw, but for DaysController's 0.05 s look at a dropped item that the level
     /// has already used up (destroyed): Unity logs that and plays on.</summary>
-    public static void NoErrors() => Xunit.Assert.DoesNotContain(Host.Errors, e =>
+    public static void NoErrors() => Assert.DoesNotContain(Host.Errors, e =>
         !(e is NullReferenceException && e.StackTrace.Contains("DaysController") && e.StackTrace.Contains("addOBJtoDayScene")));
 
     public static T Add<T>(GameObject parent, string name, float x = 0, float y = 0) where T : Component =>
@@ -86,6 +87,79 @@ public static class Scenes
         /// <summary>The active bar items, in order.</summary>
         public GameObject[] Items => Enumerable.Range(0, Package.transform.childCount)
             .Select(i => Package.transform.GetChild(i).gameObject).Where(g => g.activeSelf).ToArray();
+    }
+
+    // ------------------------------------------------------------------ the player
+
+    /// <summary>A tap on a button (its onClick), as often as asked.</summary>
+    public static void Press(GameObject button, int times = 1)
+    {
+        for (int i = 0; i < times; i++) button.GetComponent<Button>().onClick.Invoke();
+    }
+
+    public static void Press(Component button) => Press(button.gameObject);
+
+    /// <summary>A tap on the button at this path under the object.</summary>
+    public static void Press(GameObject parent, string path, int times = 1) => Press(parent.transform.Find(path).gameObject, times);
+
+    public static void Press(Component parent, string path) => Press(parent.gameObject, path);
+
+    /// <summary>A camera arrow, and the half second the camera takes.</summary>
+    public static void Go(GameObject arrow)
+    {
+        Press(arrow);
+        Host.Seconds(0.6f);
+    }
+
+    /// <summary>Taps each collectable and waits while it flies into the bar.</summary>
+    public static void PickUp(params GameObject[] items)
+    {
+        foreach (var item in items)
+        {
+            Host.Tap(item);
+            Host.Seconds(0.6f);
+        }
+    }
+
+    /// <summary>Drags the bar item with this prefix, lets go over a world point, and waits.</summary>
+    public static void Drop(Shell s, string item, Vector3 at, float wait = 0)
+    {
+        Host.Drag(s.Items.First(i => i.name.Split('_')[0] == item), Host.ScreenPoint(at));
+        Host.Seconds(wait);
+    }
+
+    /// <summary>Lets go over the target, where it is seen now.</summary>
+    public static void Drop(Shell s, string item, GameObject target, float wait = 0) => Drop(s, item, target.transform.position, wait);
+
+    /// <summary>Won: the clear layer shows (given the seconds a sequence takes, only at its end), not the
+    /// lose layer, and the win opens the next level; after level 20 chapter two stays closed unless bought.</summary>
+    public static void Won(Shell s, int level, float seconds = 0)
+    {
+        var data = DataManager.instance;
+        if (seconds > 0)
+        {
+            Assert.False(s.Cam.m_OgameClearLayer.activeSelf);
+            Assert.Equal(data.strNeedpass, data.getLevelState(level + 1));
+            Host.Seconds(seconds);
+        }
+        Assert.True(s.Cam.m_OgameClearLayer.activeSelf);
+        Assert.False(s.Cam.m_OgameLoseLayer.activeSelf);
+        if (level < 40) Assert.Equal(level == 20 ? data.strNeedpass : data.strPass, data.getLevelState(level + 1));
+        NoErrors();
+    }
+
+    /// <summary>Lost (after the seconds given): the lose layer shows, not the clear layer, and this
+    /// ending's achievement, and no other, is unlocked as new.</summary>
+    public static void Lost(Shell s, int level, int story, float seconds = 0)
+    {
+        Host.Seconds(seconds);
+        var data = DataManager.instance;
+        int index = int.Parse(AchieveAndLoseManager.GetInstance.GetValue(level + "_" + story));
+        Assert.True(s.Cam.m_OgameLoseLayer.activeSelf, level + "_" + story);
+        Assert.False(s.Cam.m_OgameClearLayer.activeSelf);
+        Assert.Equal(data.m_sAchievementUnLockedNew, data.getAchievementStateByIndex(index));
+        Assert.Single(data.getachievementList(), a => a.v_ste != data.m_sAchievementLocked);
+        NoErrors();
     }
 
     public static Shell LevelShell(int level, Action<Shell> fill = null)

@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 public class ShellTests
 {
@@ -36,10 +37,6 @@ public class ShellTests
             foreach (var c in collectables) Scenes.Prop<OBJCanPickUpActorController>(s.Day, c.name, c.x, c.y);
         });
     }
-
-    public static void Press(GameObject button) => button.GetComponent<Button>().onClick.Invoke();
-
-    public static void Press(Component layer, string button) => Press(layer.transform.Find(button).gameObject);
 
     static bool[] Shown(GameObject layer, params string[] buttons) =>
         buttons.Select(b => layer.transform.Find("scene/" + b).gameObject.activeSelf).ToArray();

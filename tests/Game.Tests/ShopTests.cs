@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 public class ShopTests
 {
@@ -20,7 +21,6 @@ public class ShopTests
         public lapsLayerController Laps;
     }
 
-    static void Tap(Component c) => c.GetComponent<Button>().onClick.Invoke();
 
     /// <summary>Whether the tap plays the click.</summary>
     static bool Clicks(Action tap)
@@ -64,7 +64,7 @@ public class ShopTests
         Host.Frame();
         l.Slider.value = 0.25f;
         Assert.Equal(0.25f, SoundManager.instance.bmgSource.volume);
-        Assert.True(Clicks(() => Tap(l.SettingBack)));
+        Assert.True(Clicks(() => Press(l.SettingBack)));
         Assert.False(l.Menu.Setting.activeSelf);
         Assert.Empty(Host.Errors);
     }
@@ -80,7 +80,7 @@ public class ShopTests
         Host.AndroidCalls.Clear();
         foreach (var button in new[] { l.Chapter2, l.RemoveAD })
         {
-            Assert.True(Clicks(() => Tap(button)));
+            Assert.True(Clicks(() => Press(button)));
             Assert.False(button.enabled);
             Host.Seconds(1.9f);
             Assert.False(button.enabled);
@@ -93,8 +93,8 @@ public class ShopTests
         Assert.Equal(data.strNeedpass, data.getLevelState(21));
 
         // The rest ends even when the shop was closed meanwhile.
-        Tap(l.RemoveAD);
-        Assert.True(Clicks(() => Tap(l.ShopBack)));
+        Press(l.RemoveAD);
+        Assert.True(Clicks(() => Press(l.ShopBack)));
         Assert.False(l.Menu.Shop.activeSelf);
         Host.Seconds(2);
         Assert.True(l.RemoveAD.enabled);
@@ -113,8 +113,8 @@ public class ShopTests
         Host.Seconds(1);
         var level21 = s.Level(21);
         var marker = s.Marker.transform.position;
-        Tap(level21);
-        Tap(level21);
+        Press(level21);
+        Press(level21);
         Host.Frame();
         Assert.Equal("01_MenuScene", SceneManager.GetActiveScene().name);
         Assert.Equal(marker, s.Marker.transform.position);
@@ -134,7 +134,7 @@ public class ShopTests
         // Shown as the scene's buttons show it.
         l.Laps.callback_BtnShow();
         Host.Frame();
-        Tap(l.Laps.btnNo);
+        Press(l.Laps.btnNo);
         Assert.False(l.Laps.gameObject.activeSelf);
         Assert.Equal(data.strNeedpass, data.getLevelState(21));
 
@@ -153,7 +153,7 @@ public class ShopTests
         Assert.Equal(x - 8, menu.PanelButtonChapter02.transform.position.x);
         Assert.Equal(MenuSceneController.PanelState.State03, menu.mPanelState);
         // Open now: one tap starts it (with its comic, unseen).
-        Tap(level21);
+        Press(level21);
         Host.Frame();
         Assert.Equal("00_SpineScene2", SceneManager.GetActiveScene().name);
         Assert.Empty(Host.Errors);
