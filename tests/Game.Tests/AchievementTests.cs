@@ -1,6 +1,7 @@
 // The achievements in the menu scene: the gallery list, an entry's story in the detail layer, the
 // locked entry's rewarded video, the red dot and the count, and the story's share button. An
 // achievement is unlocked the way the game does it: an ending lost in its level (GameManager.GameLose).
+using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -215,7 +216,15 @@ public class AchievementTests
         Assert.Empty(Host.OpenedUrls);
         Host.Seconds(0.5f);
         Assert.Equal("request_android_banner", Host.AndroidCalls.Last().Key);
-        Assert.StartsWith("http://twitter.com/intent/tweet?text=", Assert.Single(Host.OpenedUrls));
+        string url = Assert.Single(Host.OpenedUrls);
+        const string tweet = "http://twitter.com/intent/tweet?text=";
+        Assert.StartsWith(tweet, url);
+        string query = url.Substring(tweet.Length);
+        Assert.Matches("^[A-Za-z0-9%+._~*()!-]*$", query);
+        string text = Uri.UnescapeDataString(query.Replace("+", " "));
+        Assert.StartsWith("猫が隠れて出てこない", text);
+        Assert.EndsWith("\nIOS: https://itunes.apple.com/jp/app/id1449934504" +
+            "\nAndroid: https://play.google.com/store/apps/details?id=com.norrevo.catgame", text);
         Assert.Empty(Host.Errors);
     }
 }

@@ -99,6 +99,9 @@ public class HintTests
         }
         AskVideo(s, 4);
         Ads.callback_video();
+        // The count stays at 0, and no other level's count moves.
+        Assert.Equal(0, Data.getTipsState(7));
+        Assert.Equal(3, Data.getTipsState(8));
         Assert.True(s.Skip.gameObject.activeSelf);
         Assert.Equal(LocalizationManager.GetInstance.GetValue("skipLevel"), s.Skip.m_TipsText.text);
         Assert.Equal(4, heard.names.Count);

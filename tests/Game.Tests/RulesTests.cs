@@ -1,5 +1,5 @@
 // Tests of the rules that the game's own added classes carry: notifications, the saved game,
-// level opening, hints, texts and the achievement of a lost ending.
+// level opening, texts and the achievement of each lost ending.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -23,12 +23,6 @@ public class RulesTests
     }
 
     static DataManager NewDataManager() => new GameObject("DataManager").AddComponent<DataManager>();
-
-    static void LevelScene(int level)
-    {
-        Program.BuildKeptObjects();
-        Scenes.LevelShell(level);
-    }
 
     [Fact]
     public void NotificationsReachTheirHandlers()
@@ -108,32 +102,9 @@ public class RulesTests
         data.Item02Buyed();
         data.setLevelState(21, data.strPass);
         Assert.Equal(21, data.getLevelMax());
+        // The last level has no next one to open.
         data.ClearLevel(40);
-    }
-
-    [Fact]
-    public void HintsCountDownAndASkipLeavesMinusOne()
-    {
-        Host.Reset();
-        LevelScene(7);
-        var data = DataManager.instance;
-        var texts = LocalizationManager.GetInstance;
-        for (int left = 3; left > 0; left--)
-        {
-            Assert.Equal(left, data.getTipsState(7));
-            // The hint shown is the one the count points at.
-            Assert.Equal(texts.getTipsValueByLevelAndTimes(7, left), texts.getTipsValueByLevel(7));
-            data.UseATip(7);
-        }
-        data.UseATip(7);
-        Assert.Equal(0, data.getTipsState(7));
-        Assert.Equal(3, data.getTipsState(8));
-
-        // The skip layer's OK skips the level.
-        Camera.main.GetComponent<gameCameraController>().m_skipLayer.GetComponent<skipLayer>().btnOK.onClick.Invoke();
-        Assert.Equal(-1, data.getTipsState(7));
-        Assert.Equal(data.strPass, data.getLevelState(8));
-        Assert.Empty(Host.Errors);
+        Assert.Equal(21, data.getLevelMax());
     }
 
     [Fact]
@@ -156,29 +127,9 @@ public class RulesTests
     }
 
     [Fact]
-    public void LosingUnlocksTheEndingsAchievementOnce()
+    public void EachEndingHasItsOwnAchievement()
     {
         Host.Reset();
-        LevelScene(3);
-        var data = DataManager.instance;
-        var cam = Camera.main.GetComponent<gameCameraController>();
-        var window = cam.m_imgWindow.GetComponent<configImgWindowController>();
-        int index = int.Parse(AchieveAndLoseManager.GetInstance.GetValue("3_2"));
-
-        GameManager.instance.GameLose(3, 2);
-        Assert.True(cam.m_OgameLoseLayer.activeSelf);
-        Assert.False(cam.m_OBJBlock.activeSelf);
-        Assert.Equal(GameLoseDataController.instance.allAchieveKey[index - 1], window.mText.text);
-        Assert.True(window.mNewImage.gameObject.activeSelf);
-        Assert.Equal(data.m_sAchievementUnLockedNew, data.getAchievementStateByIndex(index));
-        Assert.Single(data.getachievementList(), a => a.v_ste != data.m_sAchievementLocked);
-
-        // Once read in the gallery, losing the same way again leaves it read, without the New badge.
-        data.setAchieveStateByAchieveIndex(index, data.m_sAchievementUnLockedReaded);
-        GameManager.instance.GameLose(3, 2);
-        Assert.Equal(data.m_sAchievementUnLockedReaded, data.getAchievementStateByIndex(index));
-        Assert.False(window.mNewImage.gameObject.activeSelf);
-
         // Each (level, story) pair that src loses with has its own achievement, 1 to 78.
         var stories = "2:1 3:4 4:1 5:1 6:2 7:4 8:1 9:1 10:1 11:4 12:3 13:1 14:2 15:3 16:1 17:1 18:4 19:3 20:4 " +
             "21:1 22:1 23:1 24:2 25:2 26:3 28:2 29:2 30:3 31:1 32:1 33:1 34:1 35:2 37:2 38:2 39:5 40:4";
@@ -186,6 +137,5 @@ public class RulesTests
             .SelectMany(p => Enumerable.Range(1, p[1]).Select(story => AchieveAndLoseManager.GetInstance.GetValue(p[0] + "_" + story)))
             .Select(int.Parse).OrderBy(i => i);
         Assert.Equal(Enumerable.Range(1, 78), indexes);
-        Assert.Empty(Host.Errors);
     }
 }

@@ -222,8 +222,14 @@ public class ShellTests
         Assert.Equal(new[] { true, true }, Shown(layer, "btnStage", "btnReplay"));
         Assert.Equal(GameLoseDataController.instance.allAchieveKey[index - 1], window.mText.text);
         Assert.True(window.mNewImage.gameObject.activeSelf);
+        var data = DataManager.instance;
+        Assert.Equal(data.m_sAchievementUnLockedNew, data.getAchievementStateByIndex(index));
+        Assert.Single(data.getachievementList(), a => a.v_ste != data.m_sAchievementLocked);
 
+        // Once read in the gallery, losing the same way again leaves it read, without the New badge.
+        data.setAchieveStateByAchieveIndex(index, data.m_sAchievementUnLockedReaded);
         GameManager.instance.GameLose(12, 3);
+        Assert.Equal(data.m_sAchievementUnLockedReaded, data.getAchievementStateByIndex(index));
         Assert.False(window.mNewImage.gameObject.activeSelf);
         Assert.Empty(Host.Errors);
     }
