@@ -49,7 +49,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5;
-        public bool orthographic = true;
         public float nearClipPlane = 0.3f;
         public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0);
 
@@ -201,7 +200,6 @@ namespace UnityEngine
     public class SpriteRenderer : Behaviour
     {
         public Color color = Color.white;
-        public Sprite sprite;
     }
 
     public class Canvas : Behaviour

@@ -143,7 +143,7 @@ public class HintTests
         s = Level(20);
         Data.setTipsState(20, -1);
         AskVideo(s, 4);
-        Assert.Empty(Calls().Where(c => c.Contains("video")));
+        Assert.DoesNotContain(Calls(), c => c.Contains("video"));
         Press(s.Skip.btnOK.gameObject);
         Host.Frame();
         Assert.Equal(Data.strNeedpass, Data.getLevelState(21));

@@ -29,7 +29,7 @@ public class ShellTests
     }
 
     /// <summary>A level scene, entered from a fresh start, with the given collectables (name, x, y).</summary>
-    public static Scenes.Shell Level(int level, params (string name, float x, float y)[] collectables)
+    static Scenes.Shell Level(int level, params (string name, float x, float y)[] collectables)
     {
         Scenes.Boot();
         return Scenes.LevelShell(level, s =>
