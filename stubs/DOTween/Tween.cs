@@ -30,10 +30,7 @@ namespace DG.Tweening
         /// <summary>Puts the target where it is at this time after the delay; finishes at the end.</summary>
         internal abstract void Goto(double time);
 
-        /// <summary>Puts the target at its end (a sequence runs what is left of it), without finishing.</summary>
-        internal abstract void GotoEnd();
-
-        internal virtual void Reset()
+        internal void Reset()
         {
             started = complete = false;
             waited = position = 0;
@@ -115,7 +112,7 @@ namespace DG.Tweening
         }
 
         /// <summary>The end value, or the start value after an even number of yoyo loops.</summary>
-        internal override void GotoEnd() => Apply(loopType == LoopType.Yoyo && loops > 0 && loops % 2 == 0 ? 0f : 1f);
+        void GotoEnd() => Apply(loopType == LoopType.Yoyo && loops > 0 && loops % 2 == 0 ? 0f : 1f);
     }
 
     /// <summary>A timeline of intervals, callbacks and (inside DOJump) tweens, run in order.</summary>
@@ -162,8 +159,6 @@ namespace DG.Tweening
             }
         }
 
-        internal override void GotoEnd() => RunTo(duration, true);
-
         void RunTo(double at, bool end)
         {
             while (next < items.Count)
@@ -192,14 +187,6 @@ namespace DG.Tweening
             next = 0;
             foreach (var item in items)
                 if (item.Value is Tween t && t.active) t.Reset();
-        }
-
-        internal override void Reset()
-        {
-            base.Reset();
-            loopsDone = 0;
-            loopStart = 0;
-            ResetItems();
         }
 
         internal override void DoKill()

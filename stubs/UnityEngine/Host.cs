@@ -16,7 +16,7 @@ namespace UnityEngine
         /// <summary>What Screen.width and Screen.height answer.</summary>
         public static int ScreenWidth = 720, ScreenHeight = 1280;
 
-        /// <summary>Raised once a frame after every Update, with Time already advanced (DOTween, tk2d).</summary>
+        /// <summary>Raised once a frame after every Update, with Time already advanced (DOTween).</summary>
         public static event Action Tick;
 
         /// <summary>Each call made on the Android activity: method name and arguments.</summary>

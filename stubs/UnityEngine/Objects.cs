@@ -20,7 +20,7 @@ namespace UnityEngine
 
     public class Object
     {
-        internal bool destroyed, destroyPending;
+        internal bool destroyed;
         string _name = "";
         public virtual string name { get => _name; set => _name = value; }
 
@@ -36,7 +36,6 @@ namespace UnityEngine
         public static void Destroy(Object obj)
         {
             if (IsNull(obj)) return;
-            obj.destroyPending = true;
             World.pendingDestroy.Add(obj);
         }
 
@@ -71,7 +70,6 @@ namespace UnityEngine
         internal bool activeSelfFlag = true, keptOnLoad;
         public int layer;
         public string tag = "Untagged";
-
 
         public GameObject(string name)
         {
