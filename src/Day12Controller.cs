@@ -97,6 +97,7 @@ public class Day12Controller : MonoBehaviour
         if (m_OCat.GetComponent<OBJCatController>().mGameActorsState ==
                                     OBJCatController.GameActorsState.ActorReadyToWin)
         {
+            GetComponent<DaysController>().GameLock();
             Sequence seqRotate = DOTween.Sequence();
             seqRotate.AppendInterval(0.01f);
             seqRotate.AppendCallback(() =>

@@ -151,6 +151,7 @@ public class Day18Controller : MonoBehaviour
                     }).Play();
 
                 });
+                scaleTimes++;
             }
         }
         else if (((obj01.name.Split('_')[0] == "Imageitem19mogu04") && (obj02.name == "OBJshizi")))

@@ -106,7 +106,9 @@ public class Day20Controller : MonoBehaviour {
 		Debug.Log(" the obj is :" + obj02.name);
 
 		//拖拽停点
-		m_maozi00.GetComponent<BoxCollider>().enabled = false;
+		if(m_dashuState != DashuState.DashuXiaoshi){
+			m_maozi00.GetComponent<BoxCollider>().enabled = false;
+		}
 		if(obj01.name.Split('_')[0] == "Imageitem22gutou" && obj02.name == "OBJmaozi01")
 		{
 			Destroy(obj01);

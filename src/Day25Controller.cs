@@ -119,6 +119,7 @@ public class Day25Controller : MonoBehaviour
         else if (self_OBJ.name.Split('_')[0] == "Imageitem34CiTieBlue" && other_OBJ.name == "OBJActorGirl")
         {
             Destroy(self_OBJ);
+            this.GetComponent<DaysController>().GameLock();
             DOTween.Sequence().AppendInterval(0.05f).AppendCallback(() =>
             {
                 m_OActorGirl.transform.localScale = new Vector3(1,1,1);

@@ -176,7 +176,7 @@ public class Day29Controller : MonoBehaviour
 	               .AppendInterval (0.1f)
 		              .AppendCallback (()=>
 	                                                     	  		 { 
-	                                                            NotificationCenter.DefaultCenter ().PostNotification (selfOBJ.gameObject.GetComponent<RectTransform> (), "onClicked");  
+	                                                            if (selfOBJ) NotificationCenter.DefaultCenter ().PostNotification (selfOBJ.gameObject.GetComponent<RectTransform> (), "onClicked");  
 		    
 	                                                   })
 	                ;

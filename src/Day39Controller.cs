@@ -259,8 +259,7 @@ public class Day39Controller : MonoBehaviour
                     {
                         m_bomb.GetComponent<OBJbombController>().playBomb();
 
-                        // A single Yoyo loop means the bomb grows to double size and comes back
-                        // once.
+                        // A single Yoyo loop plays only the way out: the bomb grows to double size.
                         DOTween.To(() => { return m_bomb.transform.localScale; }, x => m_bomb.transform.localScale = x, new Vector3(2, 2, 1), 0.5f).SetEase(Ease.InOutElastic).SetLoops(1, LoopType.Yoyo);
                         SoundManager.instance.effect_Bomb();
 

@@ -69,6 +69,8 @@ public class ImgLajitongController : MonoBehaviour
         mGameMenu.transform.Find("ImageItemPackage").GetComponent<ImageItemPackageController>().removerePosItem(note.sender.name);
         Destroy(mGameMenu.transform.Find(note.sender.name).gameObject);
         this.GetComponent<Image>().sprite = mImgLajitongClose;
+        mImgLajitongState = ImgLajitongState.lajitong_close;
+        mDragingItem = null;
     }
 
     void onDropNo(Notification note)
@@ -80,6 +82,8 @@ public class ImgLajitongController : MonoBehaviour
         mGameMenu.transform.Find("ImageItemPackage").GetComponent<ImageItemPackageController>().removerePosItem(note.sender.name);
         Destroy(mGameMenu.transform.Find(note.sender.name).gameObject);
         this.GetComponent<Image>().sprite = mImgLajitongClose;
+        mImgLajitongState = ImgLajitongState.lajitong_close;
+        mDragingItem = null;
 
     }
 

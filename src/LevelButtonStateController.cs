@@ -99,9 +99,6 @@ public class LevelButtonStateController : MonoBehaviour
                 {
                     SoundManager.instance.effect_btnSource();
 
-                    // All tweens are killed before leaving the scene, so none run on destroyed
-                    // objects.
-                    DOTween.KillAll();
                     int sceneBuildIndex = count;
 
                     //! 取得关卡
@@ -109,6 +106,9 @@ public class LevelButtonStateController : MonoBehaviour
                     // Levels above allLevel do nothing on the second click.
                     if (sceneBuildIndex <= DataManager.instance.allLevel)//! 有关卡时
                     {
+                        // All tweens are killed before leaving the scene, so none run on destroyed
+                        // objects.
+                        DOTween.KillAll();
                         GameManager.instance.mSceneOfLast = GameManager.SceneOfLast.BackToWhichDayScene;
 
                         //! 判断是否是剧情

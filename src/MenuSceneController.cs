@@ -84,6 +84,7 @@ public class MenuSceneController : MonoBehaviour {
 		else if (GameManager.instance.m_sceneType == GameManager.SceneType.scenetype02)
 		{
 		
+			PanelButtonChapter03.transform.DOMove (new Vector3 (-8, 0, 0), 1.0f).SetRelative ();
 			moveToLeft();
 		}
 
@@ -150,6 +151,7 @@ public class MenuSceneController : MonoBehaviour {
 
 		GameManager.instance.m_sceneType = GameManager.SceneType.scenetype01;
 		// 向左移动
+		PanelButtonChapter03.transform.DOMove (new Vector3 (-8, 0, 0), 1.0f).SetRelative ();
 		moveToLeft ();
 
 	}
@@ -173,6 +175,7 @@ public class MenuSceneController : MonoBehaviour {
 	{
 		GameManager.instance.m_sceneType = GameManager.SceneType.scenetype01;
 		// 向左移动
+		PanelButtonChapter03.transform.DOMove (new Vector3 (-8, 0, 0), 1.0f).SetRelative ();
 		moveToLeft ();
 	}
 

@@ -3,6 +3,7 @@ using DG.Tweening;
 
 public class OBJDiBanController : MonoBehaviour {
     int count;
+    Sequence mSequence;
 	// Use this for initialization
 	void Start () {
         // Child count is cached at Start, so stars added later are never picked.
@@ -17,7 +18,7 @@ public class OBJDiBanController : MonoBehaviour {
         }
         // Every 0.5 seconds one random star twinkles, chosen with repetition allowed, and the
         // method then schedules itself again.
-        DOTween.Sequence().AppendInterval(0.1f).AppendCallback(() => {
+        mSequence = DOTween.Sequence().AppendInterval(0.1f).AppendCallback(() => {
             this.transform.GetChild(Random.Range(0,count)).GetComponent<OBJStarController>().starShanshuo();
         }).AppendInterval(0.4f).AppendCallback(() => {
             starTurn();
@@ -28,4 +29,8 @@ public class OBJDiBanController : MonoBehaviour {
     void Update () {
 		
 	}
+
+    void OnDestroy () {
+        mSequence.Kill();
+    }
 }

@@ -59,7 +59,9 @@ public class OBJguandaoController : MonoBehaviour
     public void trunTheDirection()
     {
         // SetRelative adds 90 degrees to the current angle, so four turns bring the piece back to
-        // where it started; the tween lasts 0.15 seconds.
+        // where it started; the tween lasts 0.15 seconds. A turn still running is finished first,
+        // so the new one starts on the quarter.
+        transform.DOKill(true);
         transform.DORotate(new Vector3(0f, 0f, 90f), 0.15f).SetRelative(true);
 
         // The state moves on at once, before the tween ends, so a reader sees the new position

@@ -46,13 +46,13 @@ public class OBJmaoziController : MonoBehaviour {
         {
             // The hat moves 1 unit up over 0.1 s. Closing moves it 1 down, so a full open-close
             // cycle returns it to its start.
-            transform.DOLocalMove(transform.localPosition + new Vector3(0, 1, 0), 0.1f);
+            transform.DOBlendableLocalMoveBy(new Vector3(0, 1, 0), 0.1f);
             setItemVisiable();
             mMaoziState = MaoziState.maozi_open;
         }
         else
         {
-            transform.DOLocalMove(transform.localPosition + new Vector3(0, -1, 0), 0.1f);
+            transform.DOBlendableLocalMoveBy(new Vector3(0, -1, 0), 0.1f);
             setItemInVisiable();
             mMaoziState = MaoziState.maozi_close;
         }
@@ -69,7 +69,7 @@ public class OBJmaoziController : MonoBehaviour {
             return;
         }
         SoundManager.instance.effect_btnSource();
-        transform.DOLocalMove(transform.localPosition + new Vector3(0, -1, 0), 0.1f);
+        transform.DOBlendableLocalMoveBy(new Vector3(0, -1, 0), 0.1f);
         setItemInVisiable();
         mMaoziState = MaoziState.maozi_close;
     }
@@ -90,7 +90,7 @@ public class OBJmaoziController : MonoBehaviour {
         mySeqtest.AppendInterval(0.1f);
         mySeqtest.AppendCallback(() =>
         {
-            itemContained.SetActive(true);
+            if (itemContained) itemContained.SetActive(true);
 
         });
         mySeqtest.Play();
@@ -107,7 +107,7 @@ public class OBJmaoziController : MonoBehaviour {
         mySeqtest.AppendInterval(0.1f);
         mySeqtest.AppendCallback(() =>
         {
-            itemContained.SetActive(false);
+            if (itemContained) itemContained.SetActive(false);
 
         });
         mySeqtest.Play();

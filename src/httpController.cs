@@ -68,6 +68,7 @@ public class httpController : MonoBehaviour
         {
             c_action(www.downloadHandler.text, true);
         }
+        www.Dispose();
     }
     public void shareToTwitter()
     {
@@ -106,5 +107,7 @@ public class httpController : MonoBehaviour
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
 
         jo.Call("androidSavePng", name);
+        jo.Dispose();
+        jc.Dispose();
     }
 }

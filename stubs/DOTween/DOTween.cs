@@ -65,11 +65,11 @@ namespace DG.Tweening
 
         internal static void Remove(Tween t) => live.Remove(t);
 
-        internal static int KillTarget(object target)
+        internal static int KillTarget(object target, bool complete)
         {
             int n = 0;
             foreach (var t in live.ToArray())
-                if (t.active && ReferenceEquals(t.target, target)) { t.DoKill(); n++; }
+                if (t.active && ReferenceEquals(t.target, target)) { if (complete) t.Complete(); t.DoKill(); n++; }
             return n;
         }
 

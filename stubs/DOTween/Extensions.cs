@@ -136,7 +136,8 @@ namespace DG.Tweening
             }, byValue, duration, snapping));
         }
 
-        /// <summary>Kills the tweens whose target is this component; returns how many.</summary>
-        public static int DOKill(this Component target) => DOTween.KillTarget(target);
+        /// <summary>Kills the tweens whose target is this component, first sending them to their end
+        /// when complete is true; returns how many.</summary>
+        public static int DOKill(this Component target, bool complete = false) => DOTween.KillTarget(target, complete);
     }
 }

@@ -65,6 +65,18 @@ namespace DG.Tweening
             Goto(Math.Max(0, time - delay));
         }
 
+        /// <summary>Goes to the end at once (its OnComplete runs), unless it loops for ever.</summary>
+        internal void Complete()
+        {
+            if (loops < 0) return;
+            if (!started)
+            {
+                started = true;
+                if (!Startup()) return;
+            }
+            Goto(FullDuration - delay);
+        }
+
         internal void Finish()
         {
             complete = true;

@@ -259,6 +259,7 @@ namespace UnityEngine
         public AndroidJavaObject(string className, params object[] args) { }
         public void Call(string methodName, params object[] args) => Host.AndroidCalls.Add(new KeyValuePair<string, object[]>(methodName, args));
         public T GetStatic<T>(string fieldName) => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(fieldName) : default;
+        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

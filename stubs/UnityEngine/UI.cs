@@ -124,6 +124,7 @@ namespace UnityEngine.Networking
         public DownloadHandler downloadHandler { get; } = new DownloadHandler();
         public static UnityWebRequest Get(string uri) => new UnityWebRequest();
         public AsyncOperation SendWebRequest() => new AsyncOperation();
+        public void Dispose() { }
     }
 
     public class DownloadHandler

@@ -319,7 +319,11 @@ public class Levels01To10Tests
     {
         var s = Day06();
         Host.Tap(P(s, "OBJguandao02"));
-        Host.Tap(P(s, "OBJguandao04"));
+        // Five quick taps, each before the last quarter turn ends: pipe 04 rests one place on.
+        var pipe = P(s, "OBJguandao04");
+        for (int i = 0; i < 5; i++) Host.Tap(pipe);
+        Host.Seconds(0.2f);
+        Assert.Equal(90, pipe.transform.localEulerAngles.z, 1);
         PickUp(P(s, "Imageitem28Muban"), P(s, "Imageitem05Zhentou02"), P(s, "Imageitem07doumaobang"));
         Drop(s, "Imageitem28Muban", P(s, "OBJguandao01"), 0.1f);
         Drop(s, "Imageitem05Zhentou02", P(s, "OBJempty02"), 0.1f);

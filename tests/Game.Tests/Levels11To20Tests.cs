@@ -282,8 +282,15 @@ public class Levels11To20Tests
         SpinThenSet(s, LineItemController.ItemContent.itemCat);
         Host.Seconds(2.2f);
         Host.Tap(day.m_OCat);
-        Host.Seconds(1.1f);
+        // A quick second tap starts no second clear (its sound would play again).
+        Host.Seconds(0.08f);
+        Host.Tap(day.m_OCat);
+        Host.Seconds(1f);
         Won(s, 12);
+        var clear = SoundManager.instance.effectGameClear;
+        clear.Stop();
+        Host.Seconds(0.1f);
+        Assert.False(clear.isPlaying);
     }
 
     [Fact]
@@ -409,7 +416,7 @@ public class Levels11To20Tests
     public void Day20_TheWandFromTheLeftCupboardLeavesTheCatUnderTheHat()
     {
         var day = Day20(out var s);
-        PickUp(Obj(s, "Imageitem24maomao"));
+        PickUp(Obj(s, "Imageitem24maomao"), Obj(s, "Imageitem27cloth02"));
         Drop(s, "Imageitem24maomao", day.m_maozi01);
         Host.Seconds(0.4f);
         PickUp(day.m_arrow);
@@ -422,6 +429,8 @@ public class Levels11To20Tests
         Go(s.Cam.m_btnArrowright);
         Drop(s, "Imageitem41xiannvbang", Obj(s, "OBJdashu"));
         Host.Seconds(1.9f);
+        // A drop that matches nothing leaves the hat over the cat clickable.
+        Drop(s, "Imageitem27cloth02", Obj(s, "OBJempty"), 0.6f);
         Host.Tap(day.m_maozi00);
         Host.Seconds(0.2f);
         Host.Tap(day.m_OCat);

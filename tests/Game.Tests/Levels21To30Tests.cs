@@ -382,6 +382,8 @@ public class Levels21To30Tests
         Drop("Imageitem42lansepengtuliao", "OBJdogdemu");
         Host.Seconds(1.7f);
         Drop("Imageitem34CiTieBlue", "OBJActorGirl");
+        // Input stays locked while the magnet plays out, so no later spray can turn the dog.
+        Assert.True(s.Cam.m_OBJBlock.activeSelf);
         Won(s, 25, 5.2f);
     }
 

@@ -49,6 +49,8 @@ public class MenuTests
             Slide("btnTop", 8, panel, m.PanelButtonChapter03, m.m_ActorChongwu);
         }
         Slide("btnTop", 8, layers);
+        // The chapter list slides out as far as it slid in, so it rests on its layer again.
+        Assert.Equal(X(s.Select), X(m.PanelButtonChapter03), 3);
         Slide("btnAchievement", 8, layers);
         // Seen in the gallery: coming back clears the red dot.
         data.setAchieveStateByAchieveIndex(4, data.m_sAchievementUnLockedReaded);

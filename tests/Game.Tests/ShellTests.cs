@@ -165,6 +165,7 @@ public class ShellTests
             Press(s.TipsYN, yes ? "btnYes" : "btnNo");
             Host.Seconds(0.6f);
             Assert.False(s.TipsYN.gameObject.activeSelf);
+            Assert.Equal(ImgLajitongController.ImgLajitongState.lajitong_close, bin.mImgLajitongState);
             Assert.Equal(yes ? 1 : 2, s.Items.Length);
         }
         Assert.Null(book());
