@@ -25,7 +25,7 @@ public class ChangeAnimaController : MonoBehaviour {
         // Timeline: smoke at 0, reveal at 0.32 s, reaction at 0.82 s, outcome at 1.82 s.
         DOTween.Sequence()
                         .AppendInterval(0.01f).AppendCallback(()=>{
-                            m_smoke.gameObject.SetActive(false);
+                            m_smoke.GetComponent<tk2dSpriteAnimator>().Play("shiziSmoke");
                         })
                         .AppendInterval(0.31f).AppendCallback(()=>{
                             m_smoke.gameObject.SetActive(false);
