@@ -68,13 +68,7 @@ namespace DG.Tweening
         /// <summary>Goes to the end at once (its OnComplete runs), unless it loops for ever.</summary>
         internal void Complete()
         {
-            if (loops < 0) return;
-            if (!started)
-            {
-                started = true;
-                if (!Startup()) return;
-            }
-            Goto(FullDuration - delay);
+            if (loops >= 0) Advance(FullDuration);
         }
 
         internal void Finish()
