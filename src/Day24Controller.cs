@@ -62,8 +62,8 @@ public class Day24Controller : MonoBehaviour
     //事件
     void onDragEventHandle(Notification note)
     {
-        GameObject obj01 = (GameObject)note.sender.gameObject.GetComponent<OBJColliderEventHandle>().selfOBJ;
-        GameObject obj02 = (GameObject)note.sender.gameObject.GetComponent<OBJColliderEventHandle>().otherOBJ;
+        GameObject obj01 = note.sender.gameObject.GetComponent<OBJColliderEventHandle>().selfOBJ;
+        GameObject obj02 = note.sender.gameObject.GetComponent<OBJColliderEventHandle>().otherOBJ;
         Debug.Log(" the image is :" + obj01.name);
         Debug.Log(" the obj is :" + obj02.name);
 

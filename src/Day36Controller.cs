@@ -81,7 +81,7 @@ public class Day36Controller : MonoBehaviour {
 		// Any other drop is turned back into a click on the dragged item after 0.05s, as if it had
 		// been tapped.
 		DOTween.Sequence ().AppendInterval (0.05f).AppendCallback (() => {
-			NotificationCenter.DefaultCenter().PostNotification((Component)name.gameObject.GetComponent<RectTransform>(), "onClicked");
+			NotificationCenter.DefaultCenter().PostNotification(name.gameObject.GetComponent<RectTransform>(), "onClicked");
 		}).Play ();
 
 	}

@@ -197,7 +197,7 @@ public class Day37Controller : MonoBehaviour {
 
 		}  else if (name.name.Split ('_') [0] == "Imageitem60shoutao" && other.name == "Imageitem33key") {
 			Destroy (name);
-			NotificationCenter.DefaultCenter().PostNotification((Component)other.gameObject.GetComponent<RectTransform>(), "onClicked");
+			NotificationCenter.DefaultCenter().PostNotification(other.gameObject.GetComponent<RectTransform>(), "onClicked");
 		} else if(name.name.Split ('_') [0] == "Imageitem33key" && other.name == "OBJlocker"){
 			Destroy (name);
 
@@ -217,7 +217,7 @@ public class Day37Controller : MonoBehaviour {
 
 		} else {
 			DOTween.Sequence ().AppendInterval (0.05f).AppendCallback (() => {
-				NotificationCenter.DefaultCenter().PostNotification((Component)name.gameObject.GetComponent<RectTransform>(), "onClicked");
+				NotificationCenter.DefaultCenter().PostNotification(name.gameObject.GetComponent<RectTransform>(), "onClicked");
 			}).Play ();
 		}
 	}

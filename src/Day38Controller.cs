@@ -102,7 +102,7 @@ public class Day38Controller : MonoBehaviour {
 		} else {
 			// Any other drop is turned back into a click on the dragged item after 0.05s.
 			DOTween.Sequence ().AppendInterval (0.05f).AppendCallback (() => {
-				NotificationCenter.DefaultCenter().PostNotification((Component)name.gameObject.GetComponent<RectTransform>(), "onClicked");
+				NotificationCenter.DefaultCenter().PostNotification(name.gameObject.GetComponent<RectTransform>(), "onClicked");
 			}).Play ();
 		}
 

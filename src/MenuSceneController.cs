@@ -90,7 +90,7 @@ public class MenuSceneController : MonoBehaviour {
 
 		// Set after the possible slide, so the state always starts at the chapter list level
 		// whichever branch ran.
-		mPanelState = MenuSceneController.PanelState.State01;
+		mPanelState = PanelState.State01;
 
 
 
@@ -196,7 +196,7 @@ public class MenuSceneController : MonoBehaviour {
 		);
 
 		// State02 tells btnTopCallback to slide chapter 1, chapter 3 and the pet back by +8.
-		mPanelState = MenuSceneController.PanelState.State02;
+		mPanelState = PanelState.State02;
 
 
 		m_ActorChongwu.transform.DOMove (new Vector3 (-8, 0, 0), 1.0f).SetRelative ();
@@ -230,7 +230,7 @@ public class MenuSceneController : MonoBehaviour {
 		);
 
 		// State03 tells btnTopCallback to slide chapter 2, chapter 3 and the pet back by +8.
-		mPanelState = MenuSceneController.PanelState.State03;
+		mPanelState = PanelState.State03;
 
 
 		m_ActorChongwu.transform.DOMove (new Vector3 (-8, 0, 0), 1.0f).SetRelative ();
@@ -257,7 +257,7 @@ public class MenuSceneController : MonoBehaviour {
 		// 播放音效
 		SoundManager.instance.effect_btnSource();
 
-		if (mPanelState == MenuSceneController.PanelState.State02) {
+		if (mPanelState == PanelState.State02) {
 
 			PanelButtonChapter01.transform.DOMove (new Vector3 (8, 0, 0), 1.0f).SetRelative ();
 			
@@ -269,12 +269,12 @@ public class MenuSceneController : MonoBehaviour {
 			}
 			);
 
-			mPanelState = MenuSceneController.PanelState.State01;
+			mPanelState = PanelState.State01;
 
 
 			m_ActorChongwu.transform.DOMove (new Vector3 (8, 0, 0), 1.0f).SetRelative ();
 
-		} else if (mPanelState == MenuSceneController.PanelState.State03) {
+		} else if (mPanelState == PanelState.State03) {
 
 			PanelButtonChapter02.transform.DOMove (new Vector3 (8, 0, 0), 1.0f).SetRelative ();
 			
@@ -286,12 +286,12 @@ public class MenuSceneController : MonoBehaviour {
 			}
 			);
 
-			mPanelState = MenuSceneController.PanelState.State01;
+			mPanelState = PanelState.State01;
 
 
 			m_ActorChongwu.transform.DOMove (new Vector3 (8, 0, 0), 1.0f).SetRelative ();
 			
-		} else if (mPanelState == MenuSceneController.PanelState.State01) {
+		} else if (mPanelState == PanelState.State01) {
 
 			PanelButtonChapter03.transform.DOMove (new Vector3 (8, 0, 0), 1.0f).SetRelative ();
 			

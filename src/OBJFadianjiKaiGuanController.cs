@@ -22,7 +22,7 @@ public class OBJFadianjiKaiGuanController : MonoBehaviour {
 		// Raycasts hit only colliders on gameActorLayer.
 		layerInt = LayerMask.GetMask(new string[]{"gameActorLayer"});
 
-		mStateKaiGuan = OBJFadianjiKaiGuanController.StateKaiGuan.StateOn;
+		mStateKaiGuan = StateKaiGuan.StateOn;
 		
 		// Flash fades to alpha 0.1 and back forever; the random 0.1 to 0.2s cycle time is picked
 		// once at start.
@@ -74,21 +74,21 @@ public class OBJFadianjiKaiGuanController : MonoBehaviour {
 		// Toggles on and off; the flash is visible only while the switch is on.
 		switch (mStateKaiGuan) {
 			
-		case OBJFadianjiKaiGuanController.StateKaiGuan.StateOn:
+		case StateKaiGuan.StateOn:
 
 			turnOff ();
 			
-			mStateKaiGuan = OBJFadianjiKaiGuanController.StateKaiGuan.StateOff;
+			mStateKaiGuan = StateKaiGuan.StateOff;
 
 			m_OBJFlash.SetActive (false);
 			
 			break;
 			
 			
-		case OBJFadianjiKaiGuanController.StateKaiGuan.StateOff:
+		case StateKaiGuan.StateOff:
 			turnOn ();
 			
-			mStateKaiGuan = OBJFadianjiKaiGuanController.StateKaiGuan.StateOn;
+			mStateKaiGuan = StateKaiGuan.StateOn;
 
 			m_OBJFlash.SetActive (true);
 			

@@ -94,7 +94,7 @@ public class OBJdoorController : MonoBehaviour
 		DOTween.Sequence().AppendInterval(0.1f).AppendCallback(delegate
 															  {
 															      itemsContained.SetActive(true);
-															  }).Play<Sequence>();
+															  }).Play();
 
 	}
 
@@ -104,7 +104,7 @@ public class OBJdoorController : MonoBehaviour
 		DOTween.Sequence().AppendInterval(0.1f).AppendCallback(delegate
 														  {
 														      itemsContained.SetActive(false);
-														  }).Play<Sequence>();
+														  }).Play();
 	}
 
 	public void effect_opengate_play()

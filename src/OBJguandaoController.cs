@@ -75,7 +75,7 @@ public class OBJguandaoController : MonoBehaviour
     {
 		DOTween.Sequence().AppendInterval(0.1f).AppendCallback(delegate
 														  {
-														  }).Play<Sequence>();
+														  }).Play();
 
 	}
 

@@ -88,7 +88,7 @@ public class OBJguizi02Controller : MonoBehaviour
 																  return;
 															  }
 														      itemsContained.SetActive(true);
-														  }).Play<Sequence>();
+														  }).Play();
 
 	}
 
@@ -102,7 +102,7 @@ public class OBJguizi02Controller : MonoBehaviour
 																  return;
 															  }
 															  itemsContained.SetActive(false);
-														  }).Play<Sequence>();
+														  }).Play();
 	}
 
     //设置里面的物件是可以显现出来
@@ -128,7 +128,7 @@ public class OBJguizi02Controller : MonoBehaviour
                                                                   }
                                                                   item.SetActive(true);
                                                               }
-                                                          }).Play<Sequence>();
+                                                          }).Play();
 
     }
 
@@ -150,7 +150,7 @@ public class OBJguizi02Controller : MonoBehaviour
                                                                   }
                                                                   item.SetActive(false);
                                                               }
-                                                          }).Play<Sequence>();
+                                                          }).Play();
     }
 
     private void playOpen()

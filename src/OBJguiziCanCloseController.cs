@@ -73,7 +73,7 @@ public class OBJguiziCanCloseController : MonoBehaviour
 														      // itemsContained must be assigned; unlike the other
 														      // cabinet there is no null check.
 														      itemsContained.SetActive(true);
-														  }).Play<Sequence>();
+														  }).Play();
 
 	}
 
@@ -83,7 +83,7 @@ public class OBJguiziCanCloseController : MonoBehaviour
 		DOTween.Sequence().AppendInterval(0.1f).AppendCallback(delegate
 														  {
 														      itemsContained.SetActive(false);
-														  }).Play<Sequence>();
+														  }).Play();
 	}
 
     private void playOpen()

@@ -84,7 +84,7 @@ public class OBJguiziController : MonoBehaviour
 																  return;
 															  }
 															  item02Contained.SetActive(true);
-														  }).Play<Sequence>();
+														  }).Play();
 
 	}
 
@@ -103,7 +103,7 @@ public class OBJguiziController : MonoBehaviour
 																  return;
 															  }
 															  item02Contained.SetActive(false);
-														  }).Play<Sequence>();
+														  }).Play();
 	}
 	private void playOpen()
 	{

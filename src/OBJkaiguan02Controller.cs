@@ -85,7 +85,7 @@ public class OBJkaiguan02Controller : MonoBehaviour
         DOTween.Sequence().AppendInterval(0.3f).AppendCallback(delegate
                                                           {
                                                               m_uiShoudiantongMengban.SetActive(true);
-                                                          }).Play<Sequence>();
+                                                          }).Play();
     }
 
     public void turnOn()
@@ -95,6 +95,6 @@ public class OBJkaiguan02Controller : MonoBehaviour
         DOTween.Sequence().AppendInterval(0.3f).AppendCallback(delegate
         {
             m_uiShoudiantongMengban.SetActive(false);
-        }).Play<Sequence>();
+        }).Play();
     }
 }

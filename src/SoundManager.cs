@@ -57,15 +57,15 @@ public class SoundManager : MonoBehaviour
     {
         // The first instance is kept and survives scene loads; any later copy destroys its own
         // game object.
-        if ((UnityEngine.Object)instance == (UnityEngine.Object)null)
+        if (instance == null)
         {
             instance = this;
         }
-        else if ((UnityEngine.Object)instance != (UnityEngine.Object)this)
+        else if (instance != this)
         {
-            UnityEngine.Object.Destroy(base.gameObject);
+            Destroy(gameObject);
         }
-        UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
+        DontDestroyOnLoad(gameObject);
     }
 
     public void Start()
@@ -88,7 +88,7 @@ public class SoundManager : MonoBehaviour
         }
         // Leaves a track that is already playing alone, so repeated calls do not restart the
         // music.
-        if ((bool)bmgSource.isPlaying)
+        if (bmgSource.isPlaying)
         {
             return;
         }
@@ -120,7 +120,7 @@ public class SoundManager : MonoBehaviour
             return;
         }
         // Plays one second after the call; two calls within that second each play the clip once.
-        DG.Tweening.DOTween.Sequence().AppendInterval(1f).AppendCallback(() =>
+        DOTween.Sequence().AppendInterval(1f).AppendCallback(() =>
         {
             effctmanlaugh.Play();
         }).Play();
@@ -133,7 +133,7 @@ public class SoundManager : MonoBehaviour
             return;
         }
         // The 0.01 second interval puts the play slightly after the call instead of inside it.
-        DG.Tweening.DOTween.Sequence().AppendInterval(0.01f).AppendCallback(() =>
+        DOTween.Sequence().AppendInterval(0.01f).AppendCallback(() =>
         {
             effctSmokeCat.Play();
         }).Play();

@@ -15,7 +15,7 @@ public class WhichDayStartController : MonoBehaviour
         SoundManager.instance.bmgSourcePlay();
         setDay();
         // The tips image is optional. When set, it must carry a TipImageController.
-        if ((bool)m_tipsImage)
+        if (m_tipsImage)
         {
             m_tipsImage.GetComponent<TipImageController>().changeTheImage(GameManager.instance.m_selectedLevel);
         }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Networking;
-using System.Collections;
-using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine.Events;
 using LitJson;

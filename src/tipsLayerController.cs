@@ -20,14 +20,14 @@ public class tipsLayerController : MonoBehaviour
         // With isOverWrite set, back leaves the panel open and the infeed ad as it is.
         if (!isOverWrite)
         {
-            base.gameObject.SetActive(false);
+            gameObject.SetActive(false);
             adController.instance.request_hide_InfeedAd();
         }
     }
 
     public void callback_BtnShow()
     {
-        base.gameObject.SetActive(true);
+        gameObject.SetActive(true);
     }
 
     /// <summary>

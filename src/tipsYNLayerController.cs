@@ -20,7 +20,7 @@ public class tipsYNLayerController : MonoBehaviour
     public void callback_BtnYES()
     {
         NotificationCenter.DefaultCenter().PostNotification(note.sender.GetComponent<RectTransform>(), "onDropYes");
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
     /// <summary>
@@ -29,12 +29,12 @@ public class tipsYNLayerController : MonoBehaviour
     public void callback_BtnNO()
     {
         NotificationCenter.DefaultCenter().PostNotification(note.sender.GetComponent<RectTransform>(), "onDropNo");
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
     public void callback_BtnShow()
     {
-        base.gameObject.SetActive(true);
+        gameObject.SetActive(true);
     }
 
     public void setTipsText(string c_text)

@@ -11,15 +11,15 @@ public class umengController : MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        if ((UnityEngine.Object)instance == (UnityEngine.Object)null)
+        if (instance == null)
         {
             instance = this;
         }
-        else if ((UnityEngine.Object)instance != (UnityEngine.Object)this)
+        else if (instance != this)
         {
-            UnityEngine.Object.Destroy(base.gameObject);
+            Destroy(gameObject);
         }
-        UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
+        DontDestroyOnLoad(gameObject);
     }
 
     private void Start()
