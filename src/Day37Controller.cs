@@ -111,9 +111,6 @@ public class Day37Controller : MonoBehaviour {
 		// microwave; more than 5 explodes.
 		int times = m_Oclock.GetComponent<clockController> ().clickedTimes;
 		if (times <= 4) {
-			// This assignment only changes the local copy; the reset on the next line is what
-			// takes effect.
-			times = -999;
 			m_Oclock.GetComponent<clockController>().clickedTimes = 0;
 		} else if (times <= 5) {
 			// 此时已经播放完毕 使用传会函数把小猫钥匙传入微波炉

@@ -48,18 +48,16 @@ public class OBJmaoliang : MonoBehaviour {
 
     public void maoliangIceToWater(int c_state)
     {
-        string animName = "";
         // The clip name is built from the number, e.g. c_state 2 gives "iceToWater2". A clip with
         // that exact name must exist for every value passed.
-        animName = string.Format("iceToWater{0:g}", c_state);
+        string animName = string.Format("iceToWater{0:g}", c_state);
         GetComponent<tk2dSpriteAnimator>().Play(animName);
     }
 
     public void maoliangWaterToIce(int c_state)
     {
-        string animName = "";
         // The same naming applies here, e.g. c_state 1 gives "waterToIce1".
-        animName = string.Format("waterToIce{0:g}", c_state);
+        string animName = string.Format("waterToIce{0:g}", c_state);
         GetComponent<tk2dSpriteAnimator>().Play(animName);
     }
 

@@ -22,8 +22,6 @@ public class TipImageController : MonoBehaviour {
 	/// </summary>
 	public void changeTheImage(int c_intNum)
 	{
-		int level = GameManager.instance.m_selectedLevel;
-		
 		gameObject.GetComponent<UnityEngine.UI.Image> ().sprite = mListSprite [c_intNum-1];
 	}
 }

@@ -13,11 +13,11 @@ public class imgMengbanController : MonoBehaviour
 
         // Waits 3 seconds before loading the chosen level; levels past allLevel are not loaded.
         DOTween.Sequence().AppendInterval(3).AppendCallback(() => {
-            int Diff = GameManager.instance.m_selectedLevel;
+            int level = GameManager.instance.m_selectedLevel;
 
-            if (Diff <= DataManager.instance.allLevel)
+            if (level <= DataManager.instance.allLevel)
             {
-                GameManager.instance.LoadSceneWithNum(Diff);
+                GameManager.instance.LoadSceneWithNum(level);
             }
         }).Play();
 
