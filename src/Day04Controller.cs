@@ -28,7 +28,7 @@ public class Day04Controller : MonoBehaviour {
     /// Counts clock taps while the food is inside and the gate is shut; opening the gate reads it
     /// to pick the thaw stage.
     /// </summary>
-    int catInWeiboluClickedNum = 0;
+    int maoliangInWeiboluClickedNum = 0;
 
     #endregion
 
@@ -68,13 +68,13 @@ public class Day04Controller : MonoBehaviour {
             return;
         }
 
-        catInWeiboluClickedNum++;
+        maoliangInWeiboluClickedNum++;
         // Five or more taps means overcooked; the finished state is shown now and the loss follows
         // when the gate opens.
-        if (catInWeiboluClickedNum > 2 && catInWeiboluClickedNum < 5)
+        if (maoliangInWeiboluClickedNum > 2 && maoliangInWeiboluClickedNum < 5)
         {
         }
-        else if(catInWeiboluClickedNum >= 5)
+        else if(maoliangInWeiboluClickedNum >= 5)
         {
             //播放贴图
             m_Oweibolu.GetComponent<OBJWeiboluController>().playFinished();
@@ -90,25 +90,25 @@ public class Day04Controller : MonoBehaviour {
         }
         // Counts 1 to 3 move the thaw forward one stage each. The lock and unlock wrap a direct
         // call, so input stays open.
-        if (catInWeiboluClickedNum == 1)
+        if (maoliangInWeiboluClickedNum == 1)
         {
             this.GetComponent<DaysController>().GameLock();
             m_OMaoLiang.GetComponent<OBJmaoliang>().maoliangIceToWater(1);
             this.GetComponent<DaysController>().GameUnLock();
         }
-        else if (catInWeiboluClickedNum == 2)
+        else if (maoliangInWeiboluClickedNum == 2)
         {
             this.GetComponent<DaysController>().GameLock();
             m_OMaoLiang.GetComponent<OBJmaoliang>().maoliangIceToWater(2);
             this.GetComponent<DaysController>().GameUnLock();
         }
-        else if (catInWeiboluClickedNum == 3)
+        else if (maoliangInWeiboluClickedNum == 3)
         {
             this.GetComponent<DaysController>().GameLock();
             m_OMaoLiang.GetComponent<OBJmaoliang>().maoliangIceToWater(3);
             this.GetComponent<DaysController>().GameUnLock();
         }
-        else if (catInWeiboluClickedNum == 4)
+        else if (maoliangInWeiboluClickedNum == 4)
         {
             // Count 4 thaws fully: the ice item is swapped for the normal food card, which is then
             // sent back to the item bar through onClicked.
@@ -126,7 +126,7 @@ public class Day04Controller : MonoBehaviour {
             }).Play(); 
 
         }
-        else if (catInWeiboluClickedNum >= 5)
+        else if (maoliangInWeiboluClickedNum >= 5)
         {
             this.GetComponent<DaysController>().GameLock();
             //播放变成灰尘的动效
@@ -187,7 +187,7 @@ public class Day04Controller : MonoBehaviour {
             }).AppendInterval(2f).AppendCallback(() =>
             {
                 _obj02.gameObject.GetComponent<OBJWeiboluController>().playCloseGate();
-                // The clock's own count is reset with each new load; catInWeiboluClickedNum is not
+                // The clock's own count is reset with each new load; maoliangInWeiboluClickedNum is not
                 // reset here.
                 m_Oclock.GetComponent<clockController>().clickedTimes = 0;
                 this.GetComponent<DaysController>().GameUnLock();

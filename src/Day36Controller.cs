@@ -62,18 +62,18 @@ public class Day36Controller : MonoBehaviour {
 
 	private void onDragEventHandle(Notification note)
 	{
-		var name = note.sender.gameObject.GetComponent<OBJColliderEventHandle>().selfOBJ;
+		var selfOBJ = note.sender.gameObject.GetComponent<OBJColliderEventHandle>().selfOBJ;
 		var other = note.sender.gameObject.GetComponent<OBJColliderEventHandle>().otherOBJ;
-		Debug.Log (" the image is :" + name.name);
+		Debug.Log (" the image is :" + selfOBJ.name);
 		Debug.Log (" the obj is :" + other.name);
 
 		// Item names are cut at the first '_', so any suffix after it still matches; a name
 		// without '_' is compared whole.
-		if (name.name.Split ('_') [0] == "Imageitem25tingzhengqi" && other.name == "OBJBaoxiangui") {
-			Destroy (name);
+		if (selfOBJ.name.Split ('_') [0] == "Imageitem25tingzhengqi" && other.name == "OBJBaoxiangui") {
+			Destroy (selfOBJ);
 			m_bombLayer.GetComponent<bombLayerController> ().isTingzhengqiReady = true;
 			return;
-		} else if (name.name.Split ('_') [0] == "Imageitem16Chuizi" && other.name == "OBJBaoxiangui") {
+		} else if (selfOBJ.name.Split ('_') [0] == "Imageitem16Chuizi" && other.name == "OBJBaoxiangui") {
 			return;
 		}
 
@@ -81,7 +81,7 @@ public class Day36Controller : MonoBehaviour {
 		// Any other drop is turned back into a click on the dragged item after 0.05s, as if it had
 		// been tapped.
 		DOTween.Sequence ().AppendInterval (0.05f).AppendCallback (() => {
-			NotificationCenter.DefaultCenter().PostNotification(name.gameObject.GetComponent<RectTransform>(), "onClicked");
+			NotificationCenter.DefaultCenter().PostNotification(selfOBJ.gameObject.GetComponent<RectTransform>(), "onClicked");
 		}).Play ();
 
 	}

@@ -159,13 +159,13 @@ public class Day37Controller : MonoBehaviour {
 
 	private void onDragEventHandle(Notification note)
 	{
-		var name = note.sender.gameObject.GetComponent<OBJColliderEventHandle>().selfOBJ;
+		var selfOBJ = note.sender.gameObject.GetComponent<OBJColliderEventHandle>().selfOBJ;
 		var other = note.sender.gameObject.GetComponent<OBJColliderEventHandle>().otherOBJ;
-		Debug.Log (" the image is :" + name.name);
+		Debug.Log (" the image is :" + selfOBJ.name);
 		Debug.Log (" the obj is :" + other.name);
 
 		// 小猫钥匙拖入微波炉
-		if (name.name.Split ('_') [0] == "Imageitem51Icekey" && other.name == "OBJWeibolu") {
+		if (selfOBJ.name.Split ('_') [0] == "Imageitem51Icekey" && other.name == "OBJWeibolu") {
 
 			// 锁死 防止连续触发
 			GetComponent<DaysController> ().GameLock ();
@@ -174,9 +174,9 @@ public class Day37Controller : MonoBehaviour {
 				{
 					other.gameObject.GetComponent<OBJWeiboluController>().playOpenGate();
 				}
-				other.gameObject.GetComponent<OBJWeiboluController>().itemsContained = name.gameObject;
-				name.transform.parent = other.transform;
-				m_OIceKey = name.gameObject;
+				other.gameObject.GetComponent<OBJWeiboluController>().itemsContained = selfOBJ.gameObject;
+				selfOBJ.transform.parent = other.transform;
+				m_OIceKey = selfOBJ.gameObject;
 				m_OIceKey.transform.localScale = new Vector3 (0.5f, 0.5f, 0.5f);
 				m_OIceKey.transform.localPosition = new Vector3 (-1.667655f, -0.688488f, 0);
 				// From here the clock taps count toward heating the key; the count is reset to 0
@@ -192,11 +192,11 @@ public class Day37Controller : MonoBehaviour {
 			}).Play ();
 			return;
 
-		}  else if (name.name.Split ('_') [0] == "Imageitem60shoutao" && other.name == "Imageitem33key") {
-			Destroy (name);
+		}  else if (selfOBJ.name.Split ('_') [0] == "Imageitem60shoutao" && other.name == "Imageitem33key") {
+			Destroy (selfOBJ);
 			NotificationCenter.DefaultCenter().PostNotification(other.gameObject.GetComponent<RectTransform>(), "onClicked");
-		} else if(name.name.Split ('_') [0] == "Imageitem33key" && other.name == "OBJlocker"){
-			Destroy (name);
+		} else if(selfOBJ.name.Split ('_') [0] == "Imageitem33key" && other.name == "OBJlocker"){
+			Destroy (selfOBJ);
 
 			//开始消失的动画
 			GetComponent<DaysController> ().GameLock ();
@@ -214,7 +214,7 @@ public class Day37Controller : MonoBehaviour {
 
 		} else {
 			DOTween.Sequence ().AppendInterval (0.05f).AppendCallback (() => {
-				NotificationCenter.DefaultCenter().PostNotification(name.gameObject.GetComponent<RectTransform>(), "onClicked");
+				NotificationCenter.DefaultCenter().PostNotification(selfOBJ.gameObject.GetComponent<RectTransform>(), "onClicked");
 			}).Play ();
 		}
 	}

@@ -59,14 +59,14 @@ public class Day38Controller : MonoBehaviour {
 	// 把气球放在小白猫身上获得通关
 	private void onDragEventHandle(Notification note)
 	{
-		var name = note.sender.gameObject.GetComponent<OBJColliderEventHandle>().selfOBJ;
+		var selfOBJ = note.sender.gameObject.GetComponent<OBJColliderEventHandle>().selfOBJ;
 		var other = note.sender.gameObject.GetComponent<OBJColliderEventHandle>().otherOBJ;
-		Debug.Log (" the image is :" + name.name);
+		Debug.Log (" the image is :" + selfOBJ.name);
 		Debug.Log (" the obj is :" + other.name);
 		// The balloon on the white cat clears the stage; the 1.05s delay lets the 1s move finish
 		// before the cat reacts.
-		if (name.name.Split ('_') [0] == "Imageitem46qiqiu02" && other.name == "Imageitem49baimao") {
-			Destroy (name);
+		if (selfOBJ.name.Split ('_') [0] == "Imageitem46qiqiu02" && other.name == "Imageitem49baimao") {
+			Destroy (selfOBJ);
 			other.transform.GetChild (0).gameObject.SetActive (true);
 			other.transform.DOMove(new Vector3(-1.461686f, 0.9857882f, 0), 1);
 			GetComponent<DaysController> ().GameLock ();
@@ -80,8 +80,8 @@ public class Day38Controller : MonoBehaviour {
 			}).AppendInterval (1.55f).AppendCallback(()=>{
 				GameManager.instance.GameClear ();
 			}).Play ();
-		} else if(name.name.Split ('_') [0] == "Imageitem41xiannvbang" && other.name == "Imageitem49baimao") {// 将仙女棒粘在气球上 游戏失败
-			Destroy(name);
+		} else if(selfOBJ.name.Split ('_') [0] == "Imageitem41xiannvbang" && other.name == "Imageitem49baimao") {// 将仙女棒粘在气球上 游戏失败
+			Destroy(selfOBJ);
 			GetComponent<DaysController> ().GameLock ();
 			other.GetComponent<tk2dSpriteAnimator>().Play("baimao2shizi");
 			SoundManager.instance.effect_catsmoke ();
@@ -89,8 +89,8 @@ public class Day38Controller : MonoBehaviour {
 				Debug.Log ("gamelose 38-1");
 				GameManager.instance.GameLose(38,1);
 			}).Play ();
-		} else if (name.name.Split ('_') [0] == "Imageitem41xiannvbang" && other.name == "OBJCat") {	// GameOver
-			Destroy(name);
+		} else if (selfOBJ.name.Split ('_') [0] == "Imageitem41xiannvbang" && other.name == "OBJCat") {	// GameOver
+			Destroy(selfOBJ);
 			GetComponent<DaysController> ().GameLock ();
 			SoundManager.instance.effect_catsmoke ();
 			other.GetComponent<tk2dSpriteAnimator>().Play("catSmoke");
@@ -102,7 +102,7 @@ public class Day38Controller : MonoBehaviour {
 		} else {
 			// Any other drop is turned back into a click on the dragged item after 0.05s.
 			DOTween.Sequence ().AppendInterval (0.05f).AppendCallback (() => {
-				NotificationCenter.DefaultCenter().PostNotification(name.gameObject.GetComponent<RectTransform>(), "onClicked");
+				NotificationCenter.DefaultCenter().PostNotification(selfOBJ.gameObject.GetComponent<RectTransform>(), "onClicked");
 			}).Play ();
 		}
 

@@ -120,15 +120,15 @@ public class DayEnd : MonoBehaviour {
 		nowTime = 0;
 
 		// The text must stay numeric, or int.Parse throws.
-		int a = int.Parse(m_dayTips.text);
+		int day = int.Parse(m_dayTips.text);
 
-		if (a > 200)
+		if (day > 200)
 			return;
-		a++;
+		day++;
 
-		Debug.Log(a);
+		Debug.Log(day);
 
-		m_dayTips.text = (a).ToString();
+		m_dayTips.text = day.ToString();
 
 
 	}

@@ -48,10 +48,10 @@ public class DragShouDianMe : MonoBehaviour, IBeginDragHandler, IDragHandler, IE
         SetDraggedPosition(eventData);
 
         GameManager.instance.m_DragState = GameManager.DragState.state_draging;
-        RectTransform objTri = m_DraggingIcons[eventData.pointerId].GetComponent<RectTransform>();
+        RectTransform rt = m_DraggingIcons[eventData.pointerId].GetComponent<RectTransform>();
         // Both notifications carry the icon's RectTransform and are posted in this order.
-        NotificationCenter.DefaultCenter().PostNotification(objTri, "OnBeginDragHandle");
-        NotificationCenter.DefaultCenter().PostNotification(objTri, "onDragingItemLoaded");
+        NotificationCenter.DefaultCenter().PostNotification(rt, "OnBeginDragHandle");
+        NotificationCenter.DefaultCenter().PostNotification(rt, "onDragingItemLoaded");
     }
 
 
@@ -96,8 +96,8 @@ public class DragShouDianMe : MonoBehaviour, IBeginDragHandler, IDragHandler, IE
                 GameManager.instance.m_DragState = GameManager.DragState.state_notdragin;
                 NotificationCenter.DefaultCenter().PostNotification(rt, "ShouDianDragEnd");
 
-                // A bin state of 0 means the item goes into the scene.
-                if (transform.parent.Find("GameMenu").Find("ImgLajitong").GetComponent<ImgLajitongController>().mImgLajitongState == 0)
+                // A closed bin means the item goes into the scene.
+                if (transform.parent.Find("GameMenu").Find("ImgLajitong").GetComponent<ImgLajitongController>().mImgLajitongState == ImgLajitongController.ImgLajitongState.lajitong_close)
                 {
                     //不是垃圾桶
                     NotificationCenter.DefaultCenter().PostNotification(rt, "addOBJtoDayScene");

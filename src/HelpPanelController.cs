@@ -22,13 +22,13 @@ public class HelpPanelController : MonoBehaviour
     /// </summary>
     public void updateRedPoint()
     {
-        List<dataTips> cur = DataManager.instance.getTipsList();
+        List<dataTips> tipsList = DataManager.instance.getTipsList();
         // Needs 20 buttons whose child index 2 is the badge.
         for (int i = 0; i < 20; i++)
         {
             mBtnList[i].transform.GetChild(2).gameObject.SetActive(false);
             // Button i reads tip i + 20 (button 0 reads tip 20), so tips need 40 entries.
-            if (cur[i + 20].v_tips == -1)
+            if (tipsList[i + 20].v_tips == -1)
             {
                 mBtnList[i].transform.GetChild(2).gameObject.SetActive(true);
             }

@@ -68,8 +68,8 @@ public class LevelButtonStateController : MonoBehaviour
     /// </summary>
     public void clickedCallBack()
     {
-        int count = int.Parse(Text_gray.GetComponent<Text>().text);
-        Debug.Log("clicked level is :" + count);
+        int level = int.Parse(Text_gray.GetComponent<Text>().text);
+        Debug.Log("clicked level is :" + level);
 
         Debug.Log("the this.transform.position pos is :" + transform.position);
         if (m_sState == DataManager.instance.strNeedpass)
@@ -79,19 +79,19 @@ public class LevelButtonStateController : MonoBehaviour
         else
         {
             // Equal positions mean the marker already sits on this button.
-            if (m_Oyoubiao.transform.position != this.GetComponent<LevelButtonStateController>().gameObject.transform.position)
+            if (m_Oyoubiao.transform.position != transform.position)
             {
-                m_Oyoubiao.transform.position = this.GetComponent<LevelButtonStateController>().gameObject.transform.position;
-                m_Oyoubiao.transform.parent = this.GetComponent<LevelButtonStateController>().gameObject.transform.parent;
+                m_Oyoubiao.transform.position = transform.position;
+                m_Oyoubiao.transform.parent = transform.parent;
 
-                this.GetComponent<LevelButtonStateController>().gameObject.transform.SetAsLastSibling();
+                transform.SetAsLastSibling();
 
                 SoundManager.instance.effect_btnSource();
 
 
                 isSelected = true;
 
-                ImageActor.GetComponent<TipImageController>().changeTheImage(count);
+                ImageActor.GetComponent<TipImageController>().changeTheImage(level);
             }
             else
             {
@@ -99,12 +99,10 @@ public class LevelButtonStateController : MonoBehaviour
                 {
                     SoundManager.instance.effect_btnSource();
 
-                    int sceneBuildIndex = count;
-
                     //! 取得关卡
-                    GameManager.instance.m_selectedLevel = count;
+                    GameManager.instance.m_selectedLevel = level;
                     // Levels above allLevel do nothing on the second click.
-                    if (sceneBuildIndex <= DataManager.instance.allLevel)//! 有关卡时
+                    if (level <= DataManager.instance.allLevel)//! 有关卡时
                     {
                         // All tweens are killed before leaving the scene, so none run on destroyed
                         // objects.
@@ -112,11 +110,11 @@ public class LevelButtonStateController : MonoBehaviour
                         GameManager.instance.mSceneOfLast = GameManager.SceneOfLast.BackToWhichDayScene;
 
                         //! 判断是否是剧情
-                        if (sceneBuildIndex == 1 && DataManager.instance.getManhuaState(int.Parse("1")) == DataManager.ManhuaState.l.ToString())
+                        if (level == 1 && DataManager.instance.getManhuaState(1) == DataManager.ManhuaState.l.ToString())
                         {
                             GameManager.instance.LoadSpineSceneWithNum(1);
                         }
-                        else if (sceneBuildIndex == 21 && DataManager.instance.getManhuaState(int.Parse("2")) == DataManager.ManhuaState.l.ToString())
+                        else if (level == 21 && DataManager.instance.getManhuaState(2) == DataManager.ManhuaState.l.ToString())
                         {
                             GameManager.instance.LoadSpineSceneWithNum(2);
                         }

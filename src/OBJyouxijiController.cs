@@ -138,12 +138,12 @@ public class OBJyouxijiController : MonoBehaviour
     /// <summary>
     /// 闪烁效果
     /// </summary>
-    /// <param name="c_objleft"></param>
-    public void blink(LineItemController c_objleft)
+    /// <param name="c_item"></param>
+    public void blink(LineItemController c_item)
     {
         // Infinite yoyo loop fading alpha to 0.1 every 0.15 seconds; nothing here kills it, so the
         // blink runs for the object's lifetime.
-        DOTween.To(()=>c_objleft.GetComponent<tk2dSprite>().color,x=>c_objleft.GetComponent<tk2dSprite>().color = x, new Color(1f,1f,1f,0.1f), 0.15f).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.InOutSine);
+        DOTween.To(()=>c_item.GetComponent<tk2dSprite>().color,x=>c_item.GetComponent<tk2dSprite>().color = x, new Color(1f,1f,1f,0.1f), 0.15f).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.InOutSine);
     
     }
 }

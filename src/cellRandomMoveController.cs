@@ -45,12 +45,11 @@ public class cellRandomMoveController : MonoBehaviour {
     /// </summary>
     Vector3 getRand() {
       
-        Vector3 v3 = bounds.center;
-        Vector3 vChange = bounds.size;
-        float x = Random.Range(v3.x - vChange.x * 0.5f, v3.x + vChange.x * 0.5f);
-        float y = Random.Range(v3.y - vChange.y * 0.5f, v3.y + vChange.y * 0.5f);
-        Vector3 mVec=new Vector3(x,y,0);
-        return mVec;
+        Vector3 center = bounds.center;
+        Vector3 size = bounds.size;
+        float x = Random.Range(center.x - size.x * 0.5f, center.x + size.x * 0.5f);
+        float y = Random.Range(center.y - size.y * 0.5f, center.y + size.y * 0.5f);
+        return new Vector3(x,y,0);
     
     }
 

@@ -22,13 +22,13 @@ public class chapter01PanelController : MonoBehaviour
     /// </summary>
     public void updateRedPoint()
     {
-        List<dataTips> cur = DataManager.instance.getTipsList();
+        List<dataTips> tipsList = DataManager.instance.getTipsList();
         // Button i maps to tip i, so both lists need 20 entries; child index 2 must be the badge.
         for (int i = 0; i < 20; i++)
         {
             mBtnList[i].transform.GetChild(2).gameObject.SetActive(false);
             // Only -1 relights the badge.
-            if (cur[i].v_tips == -1)
+            if (tipsList[i].v_tips == -1)
             {
                 mBtnList[i].transform.GetChild(2).gameObject.SetActive(true);
             }
