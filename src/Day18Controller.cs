@@ -210,13 +210,13 @@ public class Day18Controller : MonoBehaviour
             Destroy(obj01);
             // mogu01 and mogu03 on the lion do not act here. They post "moguClicked", which makes
             // the lion angry and loses 18-4.
-            NotificationCenter.DefaultCenter().PostNotification((obj02.gameObject.GetComponent<OBJshiziController>()), "moguClicked");
+            NotificationCenter.DefaultCenter().PostNotification(obj02.gameObject.GetComponent<OBJshiziController>(), "moguClicked");
         }
 
         else if (((obj01.name.Split('_')[0] == "Imageitem19mogu03") && (obj02.name == "OBJshizi")))
         {
             Destroy(obj01);
-            NotificationCenter.DefaultCenter().PostNotification((obj02.gameObject.GetComponent<OBJshiziController>()), "moguClicked");
+            NotificationCenter.DefaultCenter().PostNotification(obj02.gameObject.GetComponent<OBJshiziController>(), "moguClicked");
         }
 
         else

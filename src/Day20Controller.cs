@@ -118,7 +118,7 @@ public class Day20Controller : MonoBehaviour {
 		}
 		else if(obj01.name.Split('_')[0] == "Imageitem14Arrow" && obj02.name == "OBJempty")
 		{
-			m_maozi00.GetComponent<BoxCollider>().enabled = false;;
+			m_maozi00.GetComponent<BoxCollider>().enabled = false;
 			m_maozi00.GetComponent<OBJmaoziController>().maozigaizhumao();
 			GetComponent<DaysController>().setLeftBtnEnable();
 			Destroy(obj01);
@@ -136,7 +136,7 @@ public class Day20Controller : MonoBehaviour {
 			Destroy(obj01);
 			// Marks the hat as ready and turns its collider back on after the maomao item is
 			// dropped on it.
-			m_maozi00.GetComponent<BoxCollider>().enabled = true;;
+			m_maozi00.GetComponent<BoxCollider>().enabled = true;
 			bFlagHatReady = true;
 			m_ChangeAnima.GetComponent<ChangeAnimaController>().m_smoke.gameObject.SetActive(true);
 			m_ChangeAnima.GetComponent<ChangeAnimaController>().m_smoke.GetComponent<tk2dSpriteAnimator>().Play("shiziSmoke");
@@ -219,7 +219,7 @@ public class Day20Controller : MonoBehaviour {
 					m_maozi00.GetComponent<OBJmaoziController>().itemContained = m_OCat;
 					// The hat becomes clickable only after the bounce and unlock, 1.82s after the
 					// drop.
-					m_maozi00.GetComponent<BoxCollider>().enabled = true;;
+					m_maozi00.GetComponent<BoxCollider>().enabled = true;
 				}).Play();
 		}
 		else

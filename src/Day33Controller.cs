@@ -29,7 +29,7 @@ public class Day33Controller : MonoBehaviour
     /// <summary>
     /// Number of filled style slots; clearing happens at exactly 3.
     /// </summary>
-    private Int32 zaoxingNum = 0;
+    private int zaoxingNum = 0;
 
     // Use this for initialization
     void Start()
@@ -246,7 +246,7 @@ public class Day33Controller : MonoBehaviour
     /// which is 1-based: 1..3 map to children 0..2 of m_Oduihua01, whose first child is the tick
     /// shown for that slot.
     /// </summary>
-    private void m_Oduihua01Select(int which, Boolean isshow)
+    private void m_Oduihua01Select(int which, bool isshow)
     {
         m_Oduihua01.transform.GetChild(which - 1).GetChild(0).gameObject.SetActive(isshow);
         resultCatZaoxing();

@@ -8,7 +8,6 @@ using UnityEngine.UI;
 
 public class LogoSceneController : MonoBehaviour
 {
-    static TweenCallback ve;
 
     public GameObject bilibiliLogo;
     public Text m_Version;

@@ -73,7 +73,7 @@ public class httpController : MonoBehaviour
         // The whole message is escaped as one text parameter, so its line breaks and '#' tags
         // reach Twitter as text and do not break the query string.
         Application.OpenURL(TWITTER_ADDRESS +
-                    "?text=" + WWW.EscapeURL(twitterNameParamter + string.Empty + twitterDescriptionParam + "IOS: " + APP_STORE_LINK_IOS + "\nAndroid: " + APP_STORE_LINK_ANDROID));
+                    "?text=" + WWW.EscapeURL(twitterNameParamter + twitterDescriptionParam + "IOS: " + APP_STORE_LINK_IOS + "\nAndroid: " + APP_STORE_LINK_ANDROID));
     }
     public void shareBtn()
     {

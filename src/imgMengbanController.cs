@@ -4,7 +4,6 @@ public class imgMengbanController : MonoBehaviour
 {
     // Start is called before the first frame update
 
-  static TweenCallback gl;
 
 
     void Start()

@@ -38,7 +38,7 @@ public class umengController : MonoBehaviour
         else if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
             Umeng.Analytics.StartWithAppKeyAndChannelId("YOUR_IOS_UMENG_APP_KEY", "App Store");
-            Umeng.Analytics.SetLogEnabled(UnityEngine.Debug.isDebugBuild);
+            Umeng.Analytics.SetLogEnabled(Debug.isDebugBuild);
         }
     }
 
@@ -46,7 +46,7 @@ public class umengController : MonoBehaviour
     {
         // param is used as the channel id.
         Umeng.Analytics.StartWithAppKeyAndChannelId("YOUR_ANDROID_UMENG_APP_KEY", param);
-        Umeng.Analytics.SetLogEnabled(UnityEngine.Debug.isDebugBuild);
+        Umeng.Analytics.SetLogEnabled(Debug.isDebugBuild);
     }
 
     public void StartLevel(string level)
