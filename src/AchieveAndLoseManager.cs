@@ -51,7 +51,7 @@ public class AchieveAndLoseManager
 	{
 		// A missing key returns the literal "key is null", never null.
 		if(dic.ContainsKey(key) == false) return "key is null";
-		string result = null;
+		string result;
 		dic.TryGetValue(key, out result);
 		return result;
 	}

@@ -44,16 +44,6 @@ public class ImageItemPackageController : MonoBehaviour
             mainCamera.GetComponent<gameCameraController>().GameUnLock();
             return;
         }
-        Vector3 sendPosition;
-        if (note.sender.GetComponent<RectTransform>() == null)
-        {
-            sendPosition = note.sender.GetComponent<Transform>().position;
-        }
-        else
-        {
-            sendPosition = note.sender.GetComponent<RectTransform>().position;
-        }
-
         // The prefab is chosen by the sender name's part before the first '_', e.g. "key_3" gives
         // "key".
         string[] tempStr = note.sender.name.Split('_');
@@ -105,9 +95,7 @@ public class ImageItemPackageController : MonoBehaviour
     {
         Vector3 screenPos = Camera.main.WorldToScreenPoint(worldGo.position);//没有将偏移考虑进去，只考虑了worldGo对象的position
         Vector3 worldPos = canvas.worldCamera.ScreenToWorldPoint(screenPos);
-        Vector3 position = new Vector3(worldPos.x, worldPos.y, worldPos.z);
-
-        return position;
+        return worldPos;
     }
 
     public GameObject addItemsByItemName(string c_sName)

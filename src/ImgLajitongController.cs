@@ -45,8 +45,7 @@ public class ImgLajitongController : MonoBehaviour
     void onDragingItemLoaded(Notification note)
     {
         // The sender must be named like a direct child of mGameMenu, or Find returns null.
-        var helperItem = mGameMenu.transform.Find(note.sender.name).gameObject;
-        mDragingItem = helperItem;
+        mDragingItem = mGameMenu.transform.Find(note.sender.name).gameObject;
     }
 
     void onDropItem(Notification note)
