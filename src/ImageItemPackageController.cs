@@ -94,8 +94,7 @@ public class ImageItemPackageController : MonoBehaviour
     Vector3 WorldToUIPoint(Canvas canvas, Transform worldGo)
     {
         Vector3 screenPos = Camera.main.WorldToScreenPoint(worldGo.position);//没有将偏移考虑进去，只考虑了worldGo对象的position
-        Vector3 worldPos = canvas.worldCamera.ScreenToWorldPoint(screenPos);
-        return worldPos;
+        return canvas.worldCamera.ScreenToWorldPoint(screenPos);
     }
 
     public GameObject addItemsByItemName(string c_sName)
